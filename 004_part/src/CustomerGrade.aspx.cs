@@ -1,0 +1,193 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using DataOper;
+
+public partial class Admin_Set_CustomerGrade : System.Web.UI.Page
+{
+    public bool Insert = false;
+    public bool Delete = false;
+    public bool Update = false;
+    public bool Look = false;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (isLogin.isUser(this))
+        {
+            HttpCookie cook = Request.Cookies["@UserName"];
+            this.ViewState["@UserName"] = cook.Value;
+            Role r = new Role();
+            object obj = r.UserPurview(cook.Value);
+            if (obj != null && obj.ToString() != "")
+            {
+                string[] roleP = obj.ToString().Split(',');
+                for (int i = 0; i < roleP.Length; i++)
+                {
+                    if (roleP[i] != "")
+                    {
+
+                        if (Convert.ToInt32(roleP[i].Trim()) == 26)
+                        {
+                            Insert = true;
+                        }
+                        if (Convert.ToInt32(roleP[i]) == 27)
+                        {
+                            Delete = true;
+                        }
+                        if (Convert.ToInt32(roleP[i]) == 28)
+                        {
+                            Update = true;
+                        }
+                        if (Convert.ToInt32(roleP[i]) == 25)
+                        {
+                            Look = true;
+                        }
+                    }
+                }
+            }
+            else
+            {
+                Response.Redirect("~/NotPs.aspx", true);
+            }
+            if (!Look)
+            {
+                Response.Redirect("~/NotPs.aspx", true);
+            }
+        }
+        else if (isLogin.isAdmin(this))
+        {
+            Insert = true;
+            Delete = true;
+            Update = true;
+            Look = true;
+        }
+        else
+        {
+            isLogin.back(this.Page);
+        }
+
+        btnSubmit.Enabled = Insert;
+        btnDSelect.Enabled = Delete;
+
+        if (!IsPostBack)
+        {
+            bindCount();
+            bindView();
+        }
+    }
+
+    #region 自定义方法
+    private void bindCount()
+    {
+        CustomerGrade cg = new CustomerGrade();
+        PagerButtom.RecordCount = cg.SelectCount();
+        PagerButtom.DataBind();
+    }
+
+    private void bindView()
+    {
+        CustomerGrade cg = new CustomerGrade();
+        tableView.DataSource = cg.SelectAll(this.PagerButtom);
+        tableView.DataBind();
+    }
+    #endregion
+    protected void btnSubmit_Click(object sender, EventArgs e)
+    {
+        string type = txtType.Text.Trim();
+        CustomerGrade cg = new CustomerGrade();
+        bool isSu = cg.Insert(type);
+        if (isSu)
+        {
+            Oper.Reload(this.Page, "");
+            bindCount();
+            bindView();
+            return;
+        }
+        Oper.Reload(this.Page, "错误 信息录入失败！");
+    }
+    protected void btnEditSubmit_Click(object sender, EventArgs e)
+    {
+        CustomerGrade cg = new CustomerGrade();
+        string type = txtEditType.Text.Trim();
+        if (type == "")
+        {
+            return;
+        }
+        string cid = hfCurrentID.Value;
+        bool isEd = cg.Update(type, cid);
+        if (isEd)
+        {
+            Oper.Reload(this.Page, "");
+            bindView();
+            return;
+        }
+        Oper.Reload(this.Page, "编辑信息提交失败！");
+    }
+    protected void btnDeleteSelectAll_Click(object sender, EventArgs e)
+    {
+        string strPosID = Oper.AllSelectItem(tableView, "CBSelect", "CID", false);
+        if (strPosID != "")
+        {
+            CustomerGrade cg = new CustomerGrade();
+            bool isInner = cg.isExistInner(strPosID);
+            if (isInner)
+            {
+                Oper.Reload(this.Page, "该选项下存在与之关联的信息！ 无法删除！");//若存在关联，则无法删除信息
+            }
+            bool isDe = cg.DeleteIn(strPosID);
+            if (isDe)
+            {
+                Oper.Reload(this.Page, "");
+                bindCount();
+                bindView();
+                return;
+            }
+            Oper.Reload(this.Page, "删除操作失败！");
+        }
+    }
+    protected void Pager_PageChanged(object sender, EventArgs e)
+    {
+        bindView();
+    }
+
+
+    protected void tableView_RowDataBound(object sender, GridViewRowEventArgs e)
+    {
+        if (e.Row.RowType == DataControlRowType.DataRow)
+        {
+            Literal litEdit = (Literal)e.Row.FindControl("litEdit");
+            System.Data.DataRowView rowv = (System.Data.DataRowView)e.Row.DataItem;
+
+            if (Update)
+            {
+                litEdit.Text = "<a href=\"#\"  onclick=\"showPanel($('#EditPanel'));setCutID('" + JsAttr(rowv["CID"].ToString()) + "','" + JsAttr(rowv["Type"].ToString()) + "')\">编辑</a>";
+
+            }
+            else
+            {
+                litEdit.Text = "<span disabled=\"disabled\" >编辑</span>";
+            }
+
+            Literal litSort = (Literal)e.Row.FindControl("litSort");
+            if (Update)
+            {
+                litSort.Text = " <input id=\"sort\" type=\"text\" style=\"width:35px; display:none\"  maxlength=\"9\" onblur=\"sendSort('" + JsAttr(rowv["CID"].ToString()) + "',this,'grade')\" /><span style=\"color:#d2691e\" onmouseover=\"setSort(this)\" >" + HttpUtility.HtmlEncode(rowv["sort"].ToString()) + "</span>";
+            }
+            else
+            {
+                litSort.Text = "<span >" + HttpUtility.HtmlEncode(rowv["sort"].ToString()) + "</span>";
+
+            }
+        }
+    }
+
+    private static string JsAttr(string value)
+    {
+        return HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(value));
+    }
+}
