@@ -113,11 +113,11 @@ using DataOper;
         {
             if (this.Insert == true)
             {
-                this.litNew.Text = "<input id=\"btnNew\" class=\"btn\" type=\"button\" value=\"新增意向项目\" onclick=\"location.href='IntentionProject.aspx'\" />";
+                this.litNew.Text = "<input id=\"btnNew\" class=\"btn\" type=\"button\" value=\"新增意向项目\" onclick=\"location.href='IntentionsProject.aspx'\" />";
             }
             else
             {
-                this.litNew.Text = "<input id=\"btnNew\" class=\"btn\" type=\"button\" value=\"新增意向项目\" onclick=\"location.href='IntentionProject.aspx'\" disabled=\"disabled\" />";
+                this.litNew.Text = "<input id=\"btnNew\" class=\"btn\" type=\"button\" value=\"新增意向项目\" onclick=\"location.href='IntentionsProject.aspx'\" disabled=\"disabled\" />";
             }
             if (this.Delete == true)
             {

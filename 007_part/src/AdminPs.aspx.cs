@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DataOper;
 
-public partial class Admin_AdminPs : System.Web.UI.Page
+public partial class Emp_AdminPs : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -1,4 +1,4 @@
-public partial class Admin_AdminPs {
+public partial class Emp_AdminPs {
     
     /// <summary>
     /// Head2 control.

@@ -55,7 +55,7 @@ namespace DataOper
         /// <param name="page"></param>
         /// <param name="message"></param>
         /// <param name="param"></param>
-        public static void Reload(System.Web.UI.Page page, string message, params string[] param)
+        public static void Reload(System.Web.UI.Page page, string message = null, params string[] param)
         {
             string scriptWithMessage = "<script>alert(\"{0}\");window.location.href='{1}';</script>";
             string scriptWithoutMessage = "<script>window.location.href=\"{0}\";</script>";
@@ -231,7 +231,7 @@ namespace DataOper
         /// </summary>
         /// <param name="Gridview"></param>
         /// <returns></returns>
-        public static string AllSelectItem(GridView Gridview, string chekName, string key, bool isChar)
+        public static string AllSelectItem(GridView Gridview, string chekName, string key, bool isChar = false)
         {
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < Gridview.Rows.Count; i++)
@@ -857,7 +857,7 @@ namespace DataOper
         /// <summary>
         /// 新增
         /// </summary>
-        Insert=1,
+        Add=1,
         /// <summary>
         /// 更新
         /// </summary>
@@ -873,7 +873,7 @@ namespace DataOper
         /// <summary>
         /// 分页查询
         /// </summary>
-        PageInfo = 5,
+        Pager = 5,
     }
 
 
@@ -885,12 +885,12 @@ namespace DataOper
         /// <summary>
         /// 项目未审核
         /// </summary>
-        NotVerify = 1 ,
+        NotVerifyProject = 1 ,
 
         /// <summary>
         /// 项目未完成
         /// </summary>
-        NotComplete = 2 ,
+        NotCompleteProject = 2 ,
         /// <summary>
         /// 收款情况
         /// </summary>
@@ -898,12 +898,12 @@ namespace DataOper
         /// <summary>
         /// 意向回访
         /// </summary>
-        IntentionHF = 4  , 
+        IProjectTimeAlert = 4  , 
 
         /// <summary>
         /// 售后通知
         /// </summary>
-        ServiceAlert = 5
+        ServiseAlert = 5
     }
 
     //职位类型
@@ -928,18 +928,18 @@ namespace DataOper
         /// <summary>
         /// 包含like'%%'
         /// </summary>
-        Contains = 3,
+        Include = 3,
         /// <summary>
         ///不包含like'%%'
         /// </summary>
-        NotContains = 4,
+        NotInclude = 4,
         /// <summary>
         ///大于
         /// </summary>
-        GreaterThan = 5,
+        GreaterThen = 5,
         /// <summary>
         ///小于
         /// </summary>
-        LessThan = 6,
+        LessThen = 6,
     }
 }
