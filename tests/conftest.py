@@ -88,7 +88,7 @@ def employee(site, db):
         db("INSERT INTO J1_Role (RoleName, Purview) VALUES (?, ?)", ("role%d" % n, purview))
         role = db("SELECT max(CID) FROM J1_Role")[0][0]
         login = "emp%d_%d" % (n, os.getpid())
-        db("INSERT INTO J1_Employee (UserName, Name, Ps, State) VALUES (?, ?, ?, ?)", (login, login, role, state))
+        db("INSERT INTO J1_Employee (Name, Ps, State) VALUES (?, ?, ?)", (login, role, state))
         eid = db("SELECT max(EID) FROM J1_Employee")[0][0]
         c = Client(site)
         c.login_employee(login, "123456")

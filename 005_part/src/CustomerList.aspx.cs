@@ -159,6 +159,7 @@ public partial class Admin_CustomerList : System.Web.UI.Page
     private void bindCount()
     {
         Customer c = new Customer();
+        if (MyCustLook) columnParameter.Add("Sales", ViewState["@UserName"], SqlDbType.Int);
         PagerButtom.RecordCount = c.SelectCountOld(columnParameter.Where,columnParameter.SqlParamenterList);
     }
     protected void btnQuery_Click(object sender, EventArgs e)

@@ -261,7 +261,7 @@ public class Admin_EmplyeeList : System.Web.UI.Page
             DataRowView row = (DataRowView)e.Row.DataItem;
             if (Update)
             {
-                litEdit.Text = " <a href=\"EmplyeeNew.aspx?eid=" + row["EID"].ToString() + "&where=" + this.ViewState["where"].ToString() + "&pageindex=" + PagerButtom.CurrentPageIndex + "\">编辑</a>";
+                litEdit.Text = " <a href=\"EmplyeeNew.aspx?eid=" + row["EID"].ToString() + "&where=" + HttpUtility.UrlEncode(this.ViewState["where"].ToString()) + "&pageindex=" + PagerButtom.CurrentPageIndex + "\">编辑</a>";
             }
             else
             {

@@ -148,7 +148,7 @@ public partial class Admin_EmplyeeNew : System.Web.UI.Page
     {
         if (ViewState["where"] != null && ViewState["pageindex"] != null)
         {
-            Response.Redirect("EmplyeeList.aspx?where=" + ViewState["where"].ToString() + "&pageindex=" + ViewState["pageindex"].ToString() + "");
+            Response.Redirect("EmplyeeList.aspx?where=" + Server.UrlEncode(ViewState["where"].ToString()) + "&pageindex=" + ViewState["pageindex"].ToString() + "");
         }
         else
         {

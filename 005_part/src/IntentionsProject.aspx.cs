@@ -113,6 +113,8 @@ public class Admin_IntentionsProject : System.Web.UI.Page
             {
                 iCustID = ddlSelectCust.SelectedValue;
             }
+            else
+                iCustID = new Customer().InsertReturnID(txtCustName.Text.Trim(), txtCustPhone.Text.Trim(), txtCustUrl.Text.Trim(), txtCustAddress.Text.Trim(), txtCustEMAIL.Text.Trim(), txtCustQQ.Text.Trim(), "", tran);
             object name = txtPName.Text.Trim();
             object amount = txtAmount.Text.Trim();
             object pclass = ddlPClass.Text.Trim() == "0" ? DBNull.Value : (object)ddlPClass.Text.Trim();

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="Admin_Set_SortHandler" %>
