@@ -49,7 +49,7 @@ def test_department_add_edit_and_delete_refused_while_in_use(admin, db):
     page = admin.get(url)
     assert ">测试二部<" in page.text and ">测试部<" not in page.text
 
-    db("INSERT INTO J1_Employee (UserName, Name, Dmt) VALUES ('dmt_user', 'dmt_user', ?)", (cid,))
+    db("INSERT INTO J1_Employee (Name, Dmt) VALUES ('dmt_user', ?)", (cid,))
     page = admin.post_back(page, {row_box(page, "测试二部"): "on"}, button="btnDSelect")
     assert page.alerts == ["该选项下存在与之关联的员工信息！ 无法删除！"]
     assert ">测试二部<" in admin.get(url).text
@@ -152,7 +152,7 @@ def test_roles_new_edit_and_delete_refused_while_held(admin, db):
     assert "/RoleList.aspx" in page.url and ">测试角色二<" in page.text
     assert db("SELECT Purview FROM J1_Role WHERE CID=?", (cid,))[0][0] == "1,73,"
 
-    db("INSERT INTO J1_Employee (UserName, Name, Ps) VALUES ('role_user', 'role_user', ?)", (cid,))
+    db("INSERT INTO J1_Employee (Name, Ps) VALUES ('role_user', ?)", (cid,))
     page = admin.get("Admin/Manager/RoleList.aspx")
     page = admin.post_back(page, {row_box(page, "测试角色二", "TableView"): "on"}, button="btnPTestAll")
     assert page.alerts == ["已有人员设置了该角色！无法删除！"]

@@ -60,6 +60,7 @@ class FormReader(HTMLParser):
 class Page:
     def __init__(self, response):
         self.response = response
+        response.encoding = "utf-8"
         self.status = response.status_code
         self.url = response.url
         self.text = response.text
