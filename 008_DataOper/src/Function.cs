@@ -15,7 +15,7 @@ namespace DataOper
             string strSql = "INSERT INTO [J1_FunctionDemand] ([PID],[Content],[IDate],[Beizhu]) VALUES (@PID,@Content,@IDate,@Beizhu) SELECT SCOPE_IDENTITY() as ID;";
             SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
             SqlParameter content = new SqlParameter("@Content", SqlDbType.NVarChar); content.Value = Content;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdListText.DateOrNow(IDate);
+            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
             SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
             return SqlHelper.ExecuteScalar(tran, CommandType.Text, strSql, pid, content, date, bz);
         }
@@ -89,7 +89,7 @@ namespace DataOper
             SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
             SqlParameter name = new SqlParameter("@FileName", SqlDbType.NVarChar); name.Value = FileName;
             SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdListText.DateOrNow(IDate);
+            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fid, name, bz, date) > 0)
             {
                 AdminLog.Push("项目开发 -上传代码");
@@ -123,7 +123,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_FunctionCode] WHERE [CID] in({0})";
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdListText.ToIdList(ids))) > 0)
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids))) > 0)
             {
                 AdminLog.Push("项目信息 -删除代码文件");
                 return true;
@@ -142,7 +142,7 @@ namespace DataOper
         {
             string strSql = "INSERT INTO [J1_FunctionProgress] ([FID],[IDate],[Progress]) VALUES (@FID,@IDate,@Progress)";
             SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdListText.DateOrNow(IDate);
+            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
             SqlParameter progress = new SqlParameter("@Progress", SqlDbType.Int); progress.Value = Progress;
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fid, date, progress) == 0)
             {

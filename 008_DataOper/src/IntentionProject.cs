@@ -40,13 +40,13 @@ namespace DataOper
         private static SqlParameter[] Parameters(object PName, object ICustID, object PClass, object budgetAmount, object LinkMan, object LinkPost, object Others, object SalesLeads, object Beizhu)
         {
             SqlParameter p1 = new SqlParameter("@PName", SqlDbType.NVarChar); p1.Value = PName;
-            SqlParameter p2 = new SqlParameter("@ICustID", SqlDbType.Int); p2.Value = IdListText.EmptyToNull(ICustID);
-            SqlParameter p3 = new SqlParameter("@PClass", SqlDbType.Int); p3.Value = IdListText.EmptyToNull(PClass);
-            SqlParameter p4 = new SqlParameter("@budgetAmount", SqlDbType.Decimal); p4.Value = IdListText.EmptyToNull(budgetAmount);
+            SqlParameter p2 = new SqlParameter("@ICustID", SqlDbType.Int); p2.Value = IdHelper.EmptyToNull(ICustID);
+            SqlParameter p3 = new SqlParameter("@PClass", SqlDbType.Int); p3.Value = IdHelper.EmptyToNull(PClass);
+            SqlParameter p4 = new SqlParameter("@budgetAmount", SqlDbType.Decimal); p4.Value = IdHelper.EmptyToNull(budgetAmount);
             SqlParameter p5 = new SqlParameter("@LinkMan", SqlDbType.NVarChar); p5.Value = LinkMan;
             SqlParameter p6 = new SqlParameter("@LinkPost", SqlDbType.NVarChar); p6.Value = LinkPost;
             SqlParameter p7 = new SqlParameter("@Others", SqlDbType.NVarChar); p7.Value = Others;
-            SqlParameter p8 = new SqlParameter("@SalesLeads", SqlDbType.Int); p8.Value = IdListText.EmptyToNull(SalesLeads);
+            SqlParameter p8 = new SqlParameter("@SalesLeads", SqlDbType.Int); p8.Value = IdHelper.EmptyToNull(SalesLeads);
             SqlParameter p9 = new SqlParameter("@Beizhu", SqlDbType.NVarChar); p9.Value = Beizhu;
             return new SqlParameter[] { p1, p2, p3, p4, p5, p6, p7, p8, p9 };
         }
@@ -96,7 +96,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_IntentionProject] WHERE [CID] in({0})";
-            int i = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdListText.ToIdList(ids)));
+            int i = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids)));
             if (i > 0)
             {
                 AdminLog.Push("意向项目 -删除意向项目");
@@ -108,7 +108,7 @@ namespace DataOper
         //是否存在回访记录或跟单记录
         public bool isExistInner(string ids)
         {
-            string idList = IdListText.ToIdList(ids);
+            string idList = IdHelper.ToIdList(ids);
             string strSql = string.Format("Select (Select Count(*) From J1_IntentionProjectHF where PID in({0})) + (Select Count(*) From J1_OrderSupervisor where PID in({0}))", idList);
             return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql)) > 0;
         }
@@ -139,7 +139,7 @@ namespace DataOper
                 SqlParameter eid = new SqlParameter("@EID", SqlDbType.Int); eid.Value = user;
                 list.Add(eid);
             }
-            string ids = IdListText.ToIdList(NotAlert);
+            string ids = IdHelper.ToIdList(NotAlert);
             if (ids != "NULL")
             {
                 strSql += string.Format(" AND HF.[CID] NOT IN({0})", ids);
@@ -157,7 +157,7 @@ namespace DataOper
         {
             string strSql = "INSERT INTO [J1_IntentionProjectHF] ([PID],[IDate],[Beizhu]) VALUES (@PID,@IDate,@Beizhu)";
             SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdListText.DateOrNow(IDate);
+            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
             SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, pid, date, bz) > 0)
             {
@@ -170,7 +170,7 @@ namespace DataOper
         public bool Update(object IDate, object Beizhu, object CID)
         {
             string strSql = "UPDATE [J1_IntentionProjectHF] SET [IDate]=@IDate,[Beizhu]=@Beizhu WHERE [CID]=@CID";
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdListText.DateOrNow(IDate);
+            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
             SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
             SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, date, bz, cid) > 0)
@@ -201,7 +201,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_IntentionProjectHF] WHERE [CID] in({0})";
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdListText.ToIdList(ids))) > 0)
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids))) > 0)
             {
                 AdminLog.Push("意向项目 -删除回访记录");
                 return true;
@@ -272,45 +272,12 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_OrderSupervisor] WHERE [CID] in({0})";
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdListText.ToIdList(ids))) > 0)
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids))) > 0)
             {
                 AdminLog.Push("意向项目 -删除跟单信息");
                 return true;
             }
             return false;
-        }
-    }
-
-    /// <summary>
-    /// 编号列表与空值的整理（项目相关类共用）
-    /// </summary>
-    internal static class IdListText
-    {
-        //把以逗号分隔的编号整理为只含整数的列表；没有整数时返回 "NULL"，使 in(NULL) 不匹配任何行
-        public static string ToIdList(object ids)
-        {
-            List<string> list = new List<string>();
-            foreach (string s in Convert.ToString(ids).Split(','))
-            {
-                int id;
-                if (int.TryParse(s.Trim().Trim('\''), out id))
-                {
-                    list.Add(id.ToString());
-                }
-            }
-            return list.Count > 0 ? string.Join(",", list) : "NULL";
-        }
-
-        //空字符串作为 NULL 存储（数值、编号列）
-        public static object EmptyToNull(object value)
-        {
-            return value == null || Convert.ToString(value).Trim() == "" ? DBNull.Value : value;
-        }
-
-        //空日期取当前时间
-        public static object DateOrNow(object value)
-        {
-            return value == null || value == DBNull.Value || Convert.ToString(value).Trim() == "" ? (object)DateTime.Now : value;
         }
     }
 }

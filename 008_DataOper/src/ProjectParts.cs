@@ -15,8 +15,8 @@ namespace DataOper
         private static SqlParameter[] Parameters(object PID, object payment, object IDate, object Beizhu)
         {
             SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            SqlParameter pay = new SqlParameter("@Payment", SqlDbType.Decimal); pay.Value = IdListText.EmptyToNull(payment);
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdListText.DateOrNow(IDate);
+            SqlParameter pay = new SqlParameter("@Payment", SqlDbType.Decimal); pay.Value = IdHelper.EmptyToNull(payment);
+            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
             SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
             return new SqlParameter[] { pid, pay, date, bz };
         }
@@ -41,7 +41,7 @@ namespace DataOper
         public bool Update(object payment, object Beizhu, object CID)
         {
             string strSql = "UPDATE [J1_Payment] SET [Payment]=@Payment,[Beizhu]=@Beizhu WHERE [CID]=@CID";
-            SqlParameter pay = new SqlParameter("@Payment", SqlDbType.Decimal); pay.Value = IdListText.EmptyToNull(payment);
+            SqlParameter pay = new SqlParameter("@Payment", SqlDbType.Decimal); pay.Value = IdHelper.EmptyToNull(payment);
             SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
             SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, pay, bz, cid) > 0)
@@ -63,7 +63,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_Payment] WHERE [CID] in({0})";
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdListText.ToIdList(ids))) > 0)
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids))) > 0)
             {
                 AdminLog.Push("项目信息 -删除项目收款");
                 return true;
@@ -82,7 +82,7 @@ namespace DataOper
         {
             string strSql = "INSERT INTO [J1_ProjectService] ([PID],[IDate],[Beizhu]) VALUES (@PID,@IDate,@Beizhu)";
             SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdListText.DateOrNow(IDate);
+            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
             SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
             return SqlHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, pid, date, bz) > 0;
         }
@@ -137,7 +137,7 @@ namespace DataOper
                 {
                     SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
                     SqlHelper.ExecuteNonQuery(tran, CommandType.Text, "DELETE FROM [" + Table + "] WHERE [PID]=@PID", pid);
-                    InsertEmp(IdListText.ToIdList(eids).Split(','), PID, tran);
+                    InsertEmp(IdHelper.ToIdList(eids).Split(','), PID, tran);
                     tran.Commit();
                 }
                 catch (Exception)

@@ -315,5 +315,17 @@ namespace DataOper
             }
             return string.Join(",", list);
         }
+
+        //空字符串作为 NULL 存储（数值、编号列）
+        public static object EmptyToNull(object value)
+        {
+            return value == null || Convert.ToString(value).Trim() == "" ? DBNull.Value : value;
+        }
+
+        //空日期取当前时间
+        public static object DateOrNow(object value)
+        {
+            return value == null || value == DBNull.Value || Convert.ToString(value).Trim() == "" ? (object)DateTime.Now : value;
+        }
     }
 }
