@@ -46,7 +46,7 @@ def test_employee_new_list_search_edit_and_sign_in(admin, site, db):
     assert ">%s<" % name in page.text and ">%s<" % other not in page.text
     assert ">开发人员<" in page.text and ">研发部<" in page.text
 
-    link = html.unescape(re.search(r'href="(EmplyeeNew\.aspx\?eid=\d+&amp;where=[^"]*)"', page.text).group(1))
+    link = html.unescape(re.search(r'href="(EmplyeeNew\.aspx\?eid=\d+&(?:amp;)?where=[^"]*)"', page.text).group(1))
     page = admin.get("Admin/" + link)
     assert page.fields["txtName"] == name and page.fields["ddlState"] == "2" and page.fields["ddlDeprtement"] == dmt
     page = admin.post_back(page, {"ddlState": "1", "txtMPhones": "13900000002"}, button="btnSubmit")
@@ -63,7 +63,8 @@ def test_employee_delete_refused_while_on_a_project(admin, db, employee):
     name = unique("项目员工")
     db("INSERT INTO J1_Employee (Name, State) VALUES (?, 1)", (name,))
     eid = db("SELECT EID FROM J1_Employee WHERE Name=?", (name,))[0][0]
-    db("INSERT INTO J1_ProjectSales (PID, EID) VALUES (999, ?)", (eid,))
+    db("INSERT INTO J1_Project (PName) VALUES ('p')")
+    db("INSERT INTO J1_ProjectSales (PID, EID) SELECT max(CID), ? FROM J1_Project", (eid,))
     page = admin.post_back(admin.get("Admin/EmplyeeList.aspx"), {"txtQuery": name}, button="btnQuery")
     page = admin.post_back(page, {row_box(page, name): "on"}, button="btnPTestAll")
     assert page.alerts == ["删除人员存在与之关联的项目信息！ 无法删除！"]

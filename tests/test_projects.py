@@ -18,7 +18,7 @@ def last_id(db, table, key="CID"):
 
 
 def seed_employee(db, name, state):
-    db("INSERT INTO J1_Employee (UserName, Name, Ps, State) VALUES (?, ?, 0, ?)", (name, name, state))
+    db("INSERT INTO J1_Employee (Name, Ps, State) VALUES (?, 0, ?)", (name, state))
     return last_id(db, "J1_Employee", "EID")
 
 

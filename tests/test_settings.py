@@ -112,6 +112,10 @@ def test_sort_order_is_stored_and_followed(admin, db, employee, kind, name, tabl
 
 
 def test_operation_log_filter_and_delete(admin, db):
+    page = admin.post_back(admin.get("Admin/Adminlog.aspx"), button="btnDeleteAll")
+    assert any(a.startswith("已删除") for a in page.alerts)
+    assert db("SELECT OperLog FROM J1_Adminlog") == [("日志管理 - 删除所有管理日志",)]
+
     admin.post_back(admin.get("Admin/Set/Edu.aspx"), {"txtType": "日志学历"}, button="btnSubmit")
     page = admin.get("Admin/Adminlog.aspx")
     assert "学历设置 -录入学历设置" in page.text
@@ -120,23 +124,19 @@ def test_operation_log_filter_and_delete(admin, db):
     page = admin.get("Admin/Adminlog.aspx")
     assert '<option value="10.9.9.9">' in page.text
     page = admin.post_back(page, {"ddlIPNumber": "10.9.9.9"}, button="btnLook")
-    assert "旧的日志" in page.text and "学历设置 -录入学历设置" not in page.text
+    assert "旧的日志" in page.text and "学历设置 -录入学历设置" not in page.text and "共 1 条记录" in page.text
 
     page = admin.post_back(admin.get("Admin/Adminlog.aspx"), {"ddlIDate": "1"}, button="btnDelete")
-    assert page.alerts and re.match(r"已删除[1-9]\d*行记录", page.alerts[0])
+    assert page.alerts == ["已删除1行记录"]
     assert db("SELECT count(*) FROM J1_Adminlog WHERE OperLog='旧的日志'")[0][0] == 0
-    assert db("SELECT count(*) FROM J1_Adminlog WHERE OperLog like '学历设置 -录入%'")[0][0] > 0
-
-    page = admin.post_back(admin.get("Admin/Adminlog.aspx"), button="btnDeleteAll")
-    assert any(a.startswith("已删除") for a in page.alerts)
-    assert db("SELECT count(*) FROM J1_Adminlog WHERE OperLog like '学历设置%'")[0][0] == 0
+    assert db("SELECT count(*) FROM J1_Adminlog WHERE OperLog='学历设置 -录入学历设置'")[0][0] == 1
 
 
 def test_roles_new_edit_and_delete_refused_while_held(admin, db):
     page = admin.get("Admin/Manager/AdminPurview.aspx")
     assert 'value="73"' in page.text or "意向客户回访编辑" in page.text
     page = admin.post_back(page, {"txtRoleName": "测试角色", "txtBeizhu": "备注",
-                                  "CBDepart$0": "on", "CBDepart$1": "on", "CBIntentionProjectList$4": "on"},
+                                  "CBDepart$0": "1", "CBDepart$1": "2", "CBIntentionProjectList$4": "73"},
                            button="btnSubmit")
     assert page.alerts == ["已保存了角色信息！"]
     cid, purview = db("SELECT CID, Purview FROM J1_Role WHERE RoleName='测试角色'")[0]
@@ -146,9 +146,8 @@ def test_roles_new_edit_and_delete_refused_while_held(admin, db):
     assert ">测试角色<" in page.text and "AdminPurview.aspx?cid=%s&amp;pageindex=1" % cid in page.text
     page = admin.get("Admin/Manager/AdminPurview.aspx", cid=cid, pageindex=1)
     assert page.fields.get("txtRoleName") == "测试角色" and "CBDepart$1" in page.fields
-    fields = dict(page.fields, txtRoleName="测试角色二")
-    del fields["CBDepart$1"]
-    page = admin.post_back(page, fields, button="btnSubmit")
+    del page.fields["CBDepart$1"]
+    page = admin.post_back(page, {"txtRoleName": "测试角色二"}, button="btnSubmit")
     assert "/RoleList.aspx" in page.url and ">测试角色二<" in page.text
     assert db("SELECT Purview FROM J1_Role WHERE CID=?", (cid,))[0][0] == "1,73,"
 

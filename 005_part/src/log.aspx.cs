@@ -74,6 +74,8 @@ public class System25_n10Adminlog : System.Web.UI.Page
         {
             this.ViewState["where"] = " where IPNumber='" + ip.Replace("'", "''") + "'";
         }
+        PagerButtom.CurrentPageIndex = 1;
+        PageCount();
         bindView();
     }
 

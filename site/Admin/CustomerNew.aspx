@@ -21,12 +21,12 @@
             <tr><td>网址：</td><td><asp:TextBox ID="txtCustUrl" runat="server" MaxLength="200" Text="WWW." /></td></tr>
             <tr><td>城市：</td><td><asp:TextBox ID="txtCity" runat="server" MaxLength="50" /></td></tr>
             <tr><td>地址：</td><td><asp:TextBox ID="txtCustAddress" runat="server" MaxLength="200" /></td></tr>
-            <tr><td>来源：</td><td><asp:DropDownList ID="ddlCustSourse" runat="server" /></td></tr>
-            <tr><td>评级：</td><td><asp:DropDownList ID="ddlCustGrade" runat="server" /></td></tr>
-            <tr><td>类型：</td><td><asp:DropDownList ID="ddlCustClass" runat="server" /></td></tr>
-            <tr><td>行业：</td><td><asp:DropDownList ID="ddlCustIndustry" runat="server" /></td></tr>
+            <tr><td>来源：</td><td><asp:DropDownList ID="ddlCustSourse" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">选择</asp:ListItem></asp:DropDownList></td></tr>
+            <tr><td>评级：</td><td><asp:DropDownList ID="ddlCustGrade" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">选择</asp:ListItem></asp:DropDownList></td></tr>
+            <tr><td>类型：</td><td><asp:DropDownList ID="ddlCustClass" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">选择</asp:ListItem></asp:DropDownList></td></tr>
+            <tr><td>行业：</td><td><asp:DropDownList ID="ddlCustIndustry" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">选择</asp:ListItem></asp:DropDownList></td></tr>
             <tr><td>销售人员：</td><td><asp:DropDownList ID="ddlSales" runat="server" /></td></tr>
-            <tr><td>录入日期：</td><td><asp:TextBox ID="txtIDate" runat="server" TextMode="Date" /></td></tr>
+            <tr><td>录入日期：</td><td><asp:TextBox ID="txtIDate" runat="server" CssClass="date" /></td></tr>
             <tr><td>备注：</td><td><asp:TextBox ID="txtBZ" runat="server" TextMode="MultiLine" Rows="4" /></td></tr>
         </table>
         <asp:Button ID="btnSubmit" runat="server" Text="保存" OnClick="btnSubmit_Click" />

@@ -26,7 +26,7 @@
             <tr><td>学历：</td><td><asp:DropDownList ID="ddlEdu" runat="server" /></td></tr>
             <tr><td>职位：</td><td><asp:DropDownList ID="ddlJob" runat="server" /></td></tr>
             <tr><td>角色：</td><td><asp:DropDownList ID="ddlRole" runat="server" /></td></tr>
-            <tr><td>出生日期：</td><td><asp:TextBox ID="txtBDate" runat="server" TextMode="Date" /></td></tr>
+            <tr><td>出生日期：</td><td><asp:TextBox ID="txtBDate" runat="server" CssClass="date" /></td></tr>
             <tr><td>身份证号：</td><td><asp:TextBox ID="txtIDNumber" runat="server" MaxLength="50" /></td></tr>
             <tr><td>家庭电话：</td><td><asp:TextBox ID="txtHomePhone" runat="server" MaxLength="50" /></td></tr>
             <tr><td>手机：</td><td><asp:TextBox ID="txtMPhones" runat="server" MaxLength="50" /></td></tr>

@@ -6,8 +6,8 @@ function locationUrl(page, cid) {
         + '&pageindex=' + (window.pageindex || 1);
 }
 
-// 日期框可直接输入或选择
-$(function () { $('input[type=date]').prop('readOnly', false); });
+// 日期框（class="date"，yyyy-MM-dd）可直接输入或选择
+$(function () { $('input.date').prop('readOnly', false).attr('type', 'date'); });
 
 // NewCustomerList：客户表格，数据经 cfg.url 的处理程序分页、查询、新增、修改、删除
 function custGrid(cfg) {

@@ -9,8 +9,8 @@ function setCutID(cid, type) {
 }
 
 // Stops a submit when the named text box is empty.
-function notEmpty(id) {
-    if ($.trim($('[id$=' + id + ']').val()) == '') { alert('请输入名称！'); return false; }
+function notEmpty(id, message) {
+    if ($.trim($('[id$=' + id + ']').val()) == '') { alert(message || '请输入名称！'); return false; }
     return true;
 }
 

@@ -32,7 +32,7 @@
         名称：<asp:TextBox ID="txtEditType" runat="server" MaxLength="50" />
         规模：<asp:TextBox ID="txtEditSales" runat="server" MaxLength="50" />
         <asp:HiddenField ID="hfCurrentID" runat="server" />
-        <asp:Button ID="btnEditSubmit" runat="server" Text="保存" OnClick="btnEditSubmit_Click" OnClientClick="return notEmpty('txtEditType');" />
+        <asp:Button ID="btnEditSubmit" runat="server" Text="保存" OnClick="btnEditSubmit_Click" OnClientClick="return notEmpty('txtEditType') &amp;&amp; notEmpty('txtEditSales', '请输入规模！');" />
         <input type="button" value="取消" onclick="hidePanel($('#EditPanel'))" />
     </div>
     </form>
