@@ -25,6 +25,7 @@ def free_port():
 @pytest.fixture(scope="session")
 def run_dir():
     with tempfile.TemporaryDirectory() as d:
+        os.chmod(d, 0o755)  # nginx's workers write request bodies below it
         yield d
 
 

@@ -83,7 +83,7 @@ def test_employee_delete_refused_while_on_a_project(admin, db, employee):
 
 
 def test_customer_new_duplicate_refused_and_update_previous(admin, db):
-    name, qq = unique("新客户"), str(700000 + next(_n))
+    name, qq = unique("新客户"), "7%d%d" % (os.getpid(), next(_n))
     page = admin.get("Admin/CustomerNew.aspx", New="new")
     assert page.status == 200 and "btnUpdate" in page.text
     page = admin.post_back(page, {"txtCustName": name, "txtCustQQ": qq, "txtCustPhone": "111"}, button="btnSubmit")

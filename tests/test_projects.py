@@ -49,6 +49,10 @@ def find(admin, path, name):
     return page if name in page.text else None
 
 
+def cell(text):
+    return ">%s</td>" % text
+
+
 def search(admin, name, verified=False):
     page = admin.get("Admin/ProjectList.aspx")
     if verified:
@@ -83,8 +87,9 @@ def test_new_project_with_new_customer_deposit_people_requirement_attachment(adm
     # The service reminder's details.
     sid = db("SELECT CID FROM J1_ProjectService WHERE PID=?", (pid,))[0][0]
     ts = admin.get("Admin/ProjectSerivceTS.aspx?cid=%d" % sid)
-    assert name in ts.text and "年度维护" in ts.text and TODAY.replace("-0", "-") in ts.text.replace("/", "-") \
-        or TODAY in ts.text
+    today = datetime.date.today()
+    assert ts.fields["txtPName"] == name and "年度维护" in ts.fields["txtBeizhu"]
+    assert ts.fields["txtServerIDate"].startswith("%d/%d/%d" % (today.year, today.month, today.day))
 
 
 def test_an_empty_amount_is_refused(admin, db):
@@ -101,7 +106,7 @@ def test_list_search_totals_verified_and_delete(admin, db):
     _, pa = new_project(admin, db, a, {"txtAmount": "5000", "txtPayment": "1000"})
     _, pb = new_project(admin, db, b, {"txtAmount": "7000"})
     found = search(admin, a)
-    assert a in found.text and b not in found.text
+    assert cell(a) in found.text and cell(b) not in found.text
     total = db("SELECT sum(Amount) FROM J1_Project WHERE VerifyComplete=0")[0][0]
     assert "{:,.2f}".format(total) in found.text                     # money totals in the footer
     # Links per row: edit, new requirement, requirements, payments.
@@ -111,11 +116,11 @@ def test_list_search_totals_verified_and_delete(admin, db):
     # Verified projects are another list.
     db("UPDATE J1_Project SET VerifyComplete=1 WHERE CID=?", (pb,))
     assert b in search(admin, b, verified=True).text
-    assert b not in search(admin, b).text
+    assert cell(b) not in search(admin, b).text
     # Delete the ticked row.
     found = search(admin, a)
     gone = admin.post_back(found, {"TableView$ctl02$CBSelect": "on"}, button="btnPTestAll")
-    assert a not in gone.text and db("SELECT count(*) FROM J1_Project WHERE CID=?", (pa,)) == [(0,)]
+    assert cell(a) not in gone.text and db("SELECT count(*) FROM J1_Project WHERE CID=?", (pa,)) == [(0,)]
 
 
 def test_edit_project_and_reassign_people(admin, db):

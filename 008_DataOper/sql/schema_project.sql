@@ -4,7 +4,7 @@
 CREATE TABLE [J1_Project] (
     [CID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [PName] nvarchar(200) NULL,
-    [Amount] decimal(18,2) NULL DEFAULT (0),
+    [Amount] int NULL DEFAULT (0),
     [CustID] int NULL,
     [beginDate] datetime NULL,
     [endDate] datetime NULL,
@@ -12,7 +12,7 @@ CREATE TABLE [J1_Project] (
     [LinkMan] nvarchar(50) NULL,
     [LinkManPost] nvarchar(50) NULL,
     [Others] nvarchar(500) NULL,
-    [RebateBudget] decimal(18,2) NULL DEFAULT (0),
+    [RebateBudget] int NULL DEFAULT (0),
     [BeiZhu] nvarchar(max) NULL,
     [VerifyComplete] bit NOT NULL DEFAULT (0)
 );

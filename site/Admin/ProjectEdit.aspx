@@ -21,17 +21,17 @@
         <tr><td>返点预算</td><td><asp:TextBox ID="txtRebateBudget" runat="server" /></td></tr>
         <tr><td>备注</td><td><asp:TextBox ID="txtBeizhu" runat="server" TextMode="MultiLine" /></td></tr>
         <tr><td>销售人员</td><td>
-            <asp:ListBox ID="listSales" runat="server" SelectionMode="Multiple" Rows="5" />
+            <asp:ListBox ID="listSales" runat="server" SelectionMode="Multiple" Rows="5" style="min-width:8em" />
             <input type="button" value="&gt;&gt;" onclick="moveItems('listSales', 'listSelectSalas', 'listSelectSalas', 'hfSelectSales')" />
             <input type="button" value="&lt;&lt;" onclick="moveItems('listSelectSalas', 'listSales', 'listSelectSalas', 'hfSelectSales')" />
-            <asp:ListBox ID="listSelectSalas" runat="server" SelectionMode="Multiple" Rows="5" />
+            <asp:ListBox ID="listSelectSalas" runat="server" SelectionMode="Multiple" Rows="5" style="min-width:8em" />
             <asp:HiddenField ID="hfSelectSales" runat="server" Value="0" />
         </td></tr>
         <tr><td>开发人员</td><td>
-            <asp:ListBox ID="listProgrmmer" runat="server" SelectionMode="Multiple" Rows="5" />
+            <asp:ListBox ID="listProgrmmer" runat="server" SelectionMode="Multiple" Rows="5" style="min-width:8em" />
             <input type="button" value="&gt;&gt;" onclick="moveItems('listProgrmmer', 'listSelectProgrmmes', 'listSelectProgrmmes', 'hfSelectProgrammes')" />
             <input type="button" value="&lt;&lt;" onclick="moveItems('listSelectProgrmmes', 'listProgrmmer', 'listSelectProgrmmes', 'hfSelectProgrammes')" />
-            <asp:ListBox ID="listSelectProgrmmes" runat="server" SelectionMode="Multiple" Rows="5" />
+            <asp:ListBox ID="listSelectProgrmmes" runat="server" SelectionMode="Multiple" Rows="5" style="min-width:8em" />
             <asp:HiddenField ID="hfSelectProgrammes" runat="server" Value="0" />
         </td></tr>
     </table>

@@ -38,17 +38,17 @@
             维护说明 <asp:TextBox ID="txtServiseBz" runat="server" /></td></tr>
         <tr><td>定金</td><td><asp:TextBox ID="txtPayment" runat="server" /></td></tr>
         <tr><td>销售人员</td><td>
-            <asp:ListBox ID="listSales" runat="server" SelectionMode="Multiple" Rows="5" />
+            <asp:ListBox ID="listSales" runat="server" SelectionMode="Multiple" Rows="5" style="min-width:8em" />
             <input type="button" value="&gt;&gt;" onclick="moveItems('listSales', 'listSelectSales', 'listSelectSales', 'hfSelectSales')" />
             <input type="button" value="&lt;&lt;" onclick="moveItems('listSelectSales', 'listSales', 'listSelectSales', 'hfSelectSales')" />
-            <select id="listSelectSales" multiple="multiple" size="5"></select>
+            <select id="listSelectSales" multiple="multiple" size="5" style="min-width:8em"></select>
             <asp:HiddenField ID="hfSelectSales" runat="server" />
         </td></tr>
         <tr><td>开发人员</td><td>
-            <asp:ListBox ID="listProgrmmer" runat="server" SelectionMode="Multiple" Rows="5" />
+            <asp:ListBox ID="listProgrmmer" runat="server" SelectionMode="Multiple" Rows="5" style="min-width:8em" />
             <input type="button" value="&gt;&gt;" onclick="moveItems('listProgrmmer', 'listSelectProgrammes', 'listSelectProgrammes', 'hfSelectProgrammes')" />
             <input type="button" value="&lt;&lt;" onclick="moveItems('listSelectProgrammes', 'listProgrmmer', 'listSelectProgrammes', 'hfSelectProgrammes')" />
-            <select id="listSelectProgrammes" multiple="multiple" size="5"></select>
+            <select id="listSelectProgrammes" multiple="multiple" size="5" style="min-width:8em"></select>
             <asp:HiddenField ID="hfSelectProgrammes" runat="server" />
         </td></tr>
         <tr><td>需求文档</td><td><FCKeditorV2:FCKeditor ID="fckEidter" runat="server" /></td></tr>

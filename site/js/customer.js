@@ -31,6 +31,7 @@ function custGrid(cfg) {
             var t = $('<table border="1" cellspacing="0" cellpadding="3"/>').css('font-size', cfg.tablefontsize + 'px');
             var h = $('<tr><th></th></tr>').appendTo(t);
             $.each(cols, function (i, c) { h.append($('<th/>').text(c[1])); });
+            h.append('<th></th>');
             $.each(r.rows, function (i, row) {
                 var tr = $('<tr/>').append($('<td/>').append($('<input type="checkbox"/>').val(row.CID))).appendTo(t);
                 $.each(cols, function (j, c) { tr.append($('<td/>').text(row[c[0]] == null ? '' : row[c[0]])); });
