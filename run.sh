@@ -11,7 +11,6 @@ ROOT=$PWD
 build() {
     dotnet build Project.slnx -nologo -v q -clp:ErrorsOnly
     [ -f node_modules/jquery/dist/jquery.min.js ] || npm install --no-audit --no-fund --silent
-    mkdir -p site/js
     cp node_modules/jquery/dist/jquery.min.js site/js/jquery.js
 }
 

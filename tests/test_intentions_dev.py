@@ -2,32 +2,20 @@
 import datetime
 import re
 
+from seed import customer, last_id
+from webclient import row_box
+
 TODAY = datetime.date.today().isoformat()
 YESTERDAY = (datetime.date.today() - datetime.timedelta(days=1)).isoformat()
 
 
-def box(page, repeater_or_grid, value=None, row_text=None):
-    """The post name of a row's CBSelect: by its value (Repeater) or by a text in its row (GridView)."""
-    if value is not None:
-        for tag in re.findall(r"<input[^>]*>", page.text):
-            name = re.search(r'name="(%s\$\w+\$CBSelect)"' % re.escape(repeater_or_grid), tag)
-            if name and 'value="%s"' % value in tag:
-                return name.group(1)
-    else:
-        for row in re.findall(r"<tr.*?</tr>", page.text, re.S):
-            name = re.search(r'name="(%s\$\w+\$CBSelect)"' % re.escape(repeater_or_grid), row)
-            if name and row_text in row:
-                return name.group(1)
-    raise AssertionError("no CBSelect for %r in %s" % (value or row_text, repeater_or_grid))
-
-
-def last_id(db, table):
-    return db("SELECT max(CID) FROM %s" % table)[0][0]
-
-
-def customer(db, name, sales=None):
-    db("INSERT INTO J1_Customer (CustName, Sales) VALUES (?, ?)", (name, sales))
-    return last_id(db, "J1_Customer")
+def repeater_box(page, repeater, value):
+    """The post name of the CBSelect of a Repeater row, found by its value."""
+    for tag in re.findall(r"<input[^>]*>", page.text):
+        name = re.search(r'name="(%s\$\w+\$CBSelect)"' % re.escape(repeater), tag)
+        if name and 'value="%s"' % value in tag:
+            return name.group(1)
+    raise AssertionError("no CBSelect for %r in %s" % (value, repeater))
 
 
 def intention(db, name, cust=None):
@@ -79,9 +67,9 @@ def test_intention_list_search_links_and_refused_delete(admin, db, employee):
     page = admin.post_back(page, {"txtQuery": "IPL"}, button="btnQuery")
     assert "IPL有回访" in page.text and "IPL无回访" in page.text and "IP意向一" not in page.text
     assert "locationUrl('IndentionProjectEdit.aspx','%d')" % linked in page.text
-    refused = admin.post_back(page, {box(page, "TableView", row_text="IPL有回访"): "on"}, button="btnPTestAll")
+    refused = admin.post_back(page, {row_box(page, "IPL有回访"): "on"}, button="btnPTestAll")
     assert refused.alerts == ["该选项下存在与之关联的信息！ 无法删除！"] and "IPL有回访" in refused.text
-    page = admin.post_back(page, {box(page, "TableView", row_text="IPL无回访"): "on"}, button="btnPTestAll")
+    page = admin.post_back(page, {row_box(page, "IPL无回访"): "on"}, button="btnPTestAll")
     assert "IPL无回访" not in page.text and "IPL有回访" in page.text
     c, _ = employee("52,")
     assert c.get("Admin/IntentionsProjectList.aspx").url.endswith("/NotPs.aspx")
@@ -103,7 +91,7 @@ def test_edit_intention_and_its_order_supervisors(admin, db):
     assert page.alerts == ["保存成功"]
     page = admin.get(url)
     assert "跟单乙" in page.text and "跟单甲" not in page.text
-    page = admin.post_back(page, {box(page, "OrderSuperView", row_text="跟单乙"): "on"}, button="btnDeleteSBAll")
+    page = admin.post_back(page, {row_box(page, "跟单乙", "OrderSuperView"): "on"}, button="btnDeleteSBAll")
     assert "跟单乙" not in page.text
     page = admin.post_back(page, {"txtPName": "IPE编辑后"}, button="btnSubmit")
     assert page.url.split("?")[0].endswith("/IntentionsProjectList.aspx") and "IPE编辑后" in page.text
@@ -124,7 +112,7 @@ def test_follow_up_insert_edit_details_delete(admin, db):
     assert "上门回访" in page.text and YESTERDAY in page.text and "电话回访" not in page.text
     details = admin.get("Admin/ProjectIntentionhfts.aspx", cid=hf)
     assert details.fields["txtPName"] == "IPH回访项目" and details.fields["txtBeizhu"].strip() == "上门回访"
-    page = admin.post_back(page, {box(page, "TableView", row_text="上门回访"): "on"}, button="btnPTestAll")
+    page = admin.post_back(page, {row_box(page, "上门回访"): "on"}, button="btnPTestAll")
     assert "上门回访" not in admin.get("Admin/IndentionProjectHFEdit.aspx" + q).text
 
 
@@ -136,10 +124,10 @@ def test_popup_lists_for_admin_hide_ticked_rows(admin, db):
     page = admin.get("DH/PopupPanel.aspx")
     for text in ("PP未完成未付款", "PP待审核", "PP服务", "PP意向回访", 'href="#Fill"'):
         assert text in page.text
-    empty = admin.post_back(page, {box(page, "rptIProjectHF", hf): str(hf)}, button="btnSubmit")
+    empty = admin.post_back(page, {repeater_box(page, "rptIProjectHF", hf): str(hf)}, button="btnSubmit")
     assert empty.alerts == ["没有设置间隔！"] and "PP意向回访" in empty.text
-    page = admin.post_back(page, {box(page, "rptIProjectHF", hf): str(hf),
-                                  box(page, "rptNotVerifyProject", unverified): str(unverified),
+    page = admin.post_back(page, {repeater_box(page, "rptIProjectHF", hf): str(hf),
+                                  repeater_box(page, "rptNotVerifyProject", unverified): str(unverified),
                                   "rblSetDay": "7"}, button="btnSubmit")
     assert "PP意向回访" not in page.text and "PP待审核" not in page.text
     assert "PP未完成未付款" in page.text and "PP服务" in page.text
@@ -148,7 +136,7 @@ def test_popup_lists_for_admin_hide_ticked_rows(admin, db):
 
 def test_popup_for_salesman_shows_own_follow_ups(employee, db):
     c, eid = employee("53,", state=1)
-    follow_up(db, intention(db, "PS自己的", customer(db, "PS客户", sales=eid)), TODAY, "x")
+    follow_up(db, intention(db, "PS自己的", customer(db, "PS客户", Sales=eid)), TODAY, "x")
     follow_up(db, intention(db, "PS别人的", customer(db, "PS他人客户")), TODAY, "y")
     page = c.get("DH/PopupPanel.aspx")
     assert "PS自己的" in page.text and "PS别人的" not in page.text and 'href="#Fill"' not in page.text

@@ -1,32 +1,10 @@
 """Jobs 26-30: employees (list, new, edit, delete) and customers (list, new, edit, the client grid and its handler)."""
 import html
-import itertools
 import json
-import os
 import re
 
-from webclient import Client
-
-_n = itertools.count(1)
-
-
-def unique(prefix):
-    return "%s%d_%d" % (prefix, next(_n), os.getpid())
-
-
-def row_box(page, text):
-    """The name of the CBSelect checkbox in the TableView row that shows text."""
-    for row in page.text.split("<tr")[1:]:
-        if ">%s<" % text in row:
-            return re.search(r'name="(TableView\$\w+\$CBSelect)"', row).group(1)
-    raise AssertionError("no row shows " + text)
-
-
-def customer(db, name, qq="", **cols):
-    cols = dict(cols, CustName=name, CustQQ=qq)
-    db("INSERT INTO J1_Customer (%s) VALUES (%s)" % (",".join(cols), ",".join("?" * len(cols))), tuple(cols.values()))
-    return db("SELECT max(CID) FROM J1_Customer")[0][0]
-
+from seed import customer, unique
+from webclient import Client, row_box
 
 def test_employee_new_list_search_edit_and_sign_in(admin, site, db):
     name, other = unique("员工"), unique("别人")
@@ -83,7 +61,7 @@ def test_employee_delete_refused_while_on_a_project(admin, db, employee):
 
 
 def test_customer_new_duplicate_refused_and_update_previous(admin, db):
-    name, qq = unique("新客户"), "7%d%d" % (os.getpid(), next(_n))
+    name, qq = unique("新客户"), unique("7").replace("_", "")
     page = admin.get("Admin/CustomerNew.aspx", New="new")
     assert page.status == 200 and "btnUpdate" in page.text
     page = admin.post_back(page, {"txtCustName": name, "txtCustQQ": qq, "txtCustPhone": "111"}, button="btnSubmit")
@@ -104,8 +82,8 @@ def test_customer_list_query_filter_edit_and_back(admin, db, employee):
     db("INSERT INTO J1_CustomerClass (Type) VALUES ('大客户')")
     cls = db("SELECT max(CID) FROM J1_CustomerClass")[0][0]
     tag = unique("查询")
-    a = customer(db, tag + "甲", qq="55%d" % cls, CustWW="ww" + tag, CustClass=cls)
-    customer(db, tag + "乙", qq="66%d" % cls)
+    a = customer(db, tag + "甲", CustQQ="55%d" % cls, CustWW="ww" + tag, CustClass=cls)
+    customer(db, tag + "乙", CustQQ="66%d" % cls)
 
     page = admin.get("Admin/CustomerList.aspx", **{"class": str(cls)})
     assert ">%s甲<" % tag in page.text and ">%s乙<" % tag not in page.text and ">大客户<" in page.text

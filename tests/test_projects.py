@@ -1,22 +1,11 @@
 """Jobs 31-43: projects, payments, requirements, code packages, service reminders."""
 import datetime
 import html
-import itertools
-import os
 import re
 
+from seed import last_id, unique
+
 TODAY = datetime.date.today().isoformat()
-_n = itertools.count(1)
-
-
-def unique(word):
-    return "%s%d_%d" % (word, next(_n), os.getpid())
-
-
-def last_id(db, table, key="CID"):
-    return db("SELECT max(%s) FROM %s" % (key, table))[0][0]
-
-
 def seed_employee(db, name, state):
     db("INSERT INTO J1_Employee (Name, Ps, State) VALUES (?, 0, ?)", (name, state))
     return last_id(db, "J1_Employee", "EID")

@@ -3,18 +3,10 @@ import re
 
 import pytest
 
-from webclient import Client
+from webclient import Client, row_box
 
 SETTINGS = ["Department", "EmplyeeJob", "Edu", "CustomerSourse", "CustomerClass", "CustomerStage",
             "CustomerGrade", "SalesLeads", "CustomerEvent", "CustomerIndustry", "ProductClass"]
-
-
-def row_box(page, text, grid="tableView"):
-    """The name of the CBSelect checkbox in the grid row that shows text."""
-    for row in page.text.split("<tr")[1:]:
-        if ">%s<" % text in row:
-            return re.search(r'name="(%s\$\w+\$CBSelect)"' % grid, row).group(1)
-    raise AssertionError("no row shows " + text)
 
 
 def cid_of(db, table, name):
@@ -50,13 +42,13 @@ def test_department_add_edit_and_delete_refused_while_in_use(admin, db):
     assert ">测试二部<" in page.text and ">测试部<" not in page.text
 
     db("INSERT INTO J1_Employee (Name, Dmt) VALUES ('dmt_user', ?)", (cid,))
-    page = admin.post_back(page, {row_box(page, "测试二部"): "on"}, button="btnDSelect")
+    page = admin.post_back(page, {row_box(page, "测试二部", "tableView"): "on"}, button="btnDSelect")
     assert page.alerts == ["该选项下存在与之关联的员工信息！ 无法删除！"]
     assert ">测试二部<" in admin.get(url).text
 
     db("UPDATE J1_Employee SET Dmt=0 WHERE Name='dmt_user'")
     page = admin.get(url)
-    admin.post_back(page, {row_box(page, "测试二部"): "on"}, button="btnDSelect")
+    admin.post_back(page, {row_box(page, "测试二部", "tableView"): "on"}, button="btnDSelect")
     assert ">测试二部<" not in admin.get(url).text
 
 
@@ -153,11 +145,11 @@ def test_roles_new_edit_and_delete_refused_while_held(admin, db):
 
     db("INSERT INTO J1_Employee (Name, Ps) VALUES ('role_user', ?)", (cid,))
     page = admin.get("Admin/Manager/RoleList.aspx")
-    page = admin.post_back(page, {row_box(page, "测试角色二", "TableView"): "on"}, button="btnPTestAll")
+    page = admin.post_back(page, {row_box(page, "测试角色二"): "on"}, button="btnPTestAll")
     assert page.alerts == ["已有人员设置了该角色！无法删除！"]
     db("UPDATE J1_Employee SET Ps=0 WHERE Name='role_user'")
     page = admin.get("Admin/Manager/RoleList.aspx")
-    admin.post_back(page, {row_box(page, "测试角色二", "TableView"): "on"}, button="btnPTestAll")
+    admin.post_back(page, {row_box(page, "测试角色二"): "on"}, button="btnPTestAll")
     assert ">测试角色二<" not in admin.get("Admin/Manager/RoleList.aspx").text
 
 

@@ -104,3 +104,12 @@ class Client:
 
     def login_employee(self, user, password):
         return self.login(user, password)
+
+
+def row_box(page, text, grid="TableView"):
+    """The name of the CBSelect checkbox in the grid row that shows text."""
+    for row in page.text.split("<tr")[1:]:
+        if ">%s<" % text in row:
+            return re.search(r'name="(%s\$\w+\$CBSelect)"' % grid, row).group(1)
+    raise AssertionError("no row shows " + text)
+

@@ -16,31 +16,22 @@ public class Admin_Set_SortHandler : IHttpHandler
     public void ProcessRequest(HttpContext context)
     {
         context.Response.ContentType = "text/plain";
-        string type = context.Request["type"];
-        int update;
-        switch (type)
+        SortSetTable table;
+        PurviewType update;
+        switch (context.Request["type"])
         {
-            case "sourse": update = (int)PurviewType.CustSourseEidt; break;
-            case "class": update = (int)PurviewType.CustClassEidt; break;
-            case "industry": update = (int)PurviewType.CustIndustryEdit; break;
-            case "grade": update = (int)PurviewType.CustGradeEdit; break;
+            case "sourse": table = new CustomerSourse(); update = PurviewType.CustSourseEidt; break;
+            case "class": table = new CustomerClass(); update = PurviewType.CustClassEidt; break;
+            case "industry": table = new CustomerIndustry(); update = PurviewType.CustIndustryEdit; break;
+            case "grade": table = new CustomerGrade(); update = PurviewType.CustGradeEdit; break;
             default: context.Response.Write("类型错误！"); return;
         }
 
+        // The administrator is "-1"; an employee needs the number in the role's list (UserPurview gives null for
+        // anything that is not an employee id).
         HttpCookie user = context.Request.Cookies["@UserName"];
-        bool allowed = false;
-        if (user != null && user.Value == "-1")
-        {
-            allowed = true;
-        }
-        else if (user != null && user.Value != "")
-        {
-            object ps = new Role().UserPurview(user.Value);
-            if (ps != null)
-            {
-                allowed = Array.IndexOf(ps.ToString().Replace(" ", "").Split(','), update.ToString()) >= 0;
-            }
-        }
+        bool allowed = user != null && (user.Value == "-1" || Array.IndexOf(
+            Convert.ToString(new Role().UserPurview(user.Value)).Replace(" ", "").Split(','), ((int)update).ToString()) >= 0);
         if (!allowed)
         {
             context.Response.StatusCode = 403;
@@ -54,15 +45,6 @@ public class Admin_Set_SortHandler : IHttpHandler
             context.Response.Write("排序请输入数字！");
             return;
         }
-
-        bool done;
-        switch (type)
-        {
-            case "sourse": done = new CustomerSourse().UpdateSort(cid, sort); break;
-            case "class": done = new CustomerClass().UpdateSort(cid, sort); break;
-            case "industry": done = new CustomerIndustry().UpdateSort(cid, sort); break;
-            default: done = new CustomerGrade().UpdateSort(cid, sort); break;
-        }
-        context.Response.Write(done ? "ok" : "排序修改失败！");
+        context.Response.Write(table.UpdateSort(cid, sort) ? "ok" : "排序修改失败！");
     }
 }

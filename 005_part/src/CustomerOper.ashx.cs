@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Web;
 using Jayrock.Json;
 using DataOper;
@@ -33,7 +32,6 @@ public class Admin_CustomerOper : IHttpHandler
     public void ProcessRequest(HttpContext context)
     {
         context.Response.ContentType = "application/json";
-        context.Response.ContentEncoding = System.Text.Encoding.UTF8;
         JsonObject result = new JsonObject();
         try
         {
@@ -146,21 +144,26 @@ public class Admin_CustomerOper : IHttpHandler
                     if (!Delete || !Own(c, list)) { Fail(result, "没有权限！"); return; }
                     if (list == "") { Fail(result, "请选择要删除的客户！"); return; }
                     if (c.isExistInner(list)) { Fail(result, "要删除的客户中存在与项目信息相关者！ 无法删除！"); return; }
-                    int n = c.Delete(list);
-                    if (n > 0) AdminLog.Push("客户信息 -删除客户信息");
-                    result.Accumulate("ok", n > 0);
-                    result.Accumulate("msg", n > 0 ? "已删除 " + n + " 条客户信息！" : "删除操作失败！");
+                    bool deleted = c.DeleteIn(list);
+                    result.Accumulate("ok", deleted);
+                    result.Accumulate("msg", deleted ? "已删除所选客户信息！" : "删除操作失败！");
                     return;
                 }
         }
         Fail(result, "未知的操作！");
     }
 
-    //只能查看自己客户的员工：查询加上销售人员条件，修改删除只限自己的客户
-    private ColumnParameter Term(string column, string term, string value)
+    //只能查看自己客户的员工：条件为销售人员是自己，查询、修改、删除都限于自己的客户
+    private ColumnParameter Mine()
     {
         ColumnParameter p = new ColumnParameter();
         if (!Look && MyCustLook) p.Add("Cust.[Sales]", "=", "MySales", Convert.ToInt32(user), SqlDbType.Int);
+        return p;
+    }
+
+    private ColumnParameter Term(string column, string term, string value)
+    {
+        ColumnParameter p = Mine();
         if (string.IsNullOrEmpty(column) || value == null || value.Trim() == "") return p;
         SqlDbType type;
         if (!Columns.TryGetValue(column, out type)) throw new ArgumentException("不能按该列查询！");
@@ -189,11 +192,8 @@ public class Admin_CustomerOper : IHttpHandler
     private bool Own(Customer c, string ids)
     {
         if (Look || !MyCustLook || ids == "") return true;
-        string[] list = ids.Split(',');
-        SqlParameter sales = new SqlParameter("@MySales", SqlDbType.Int);
-        sales.Value = Convert.ToInt32(user);
-        string w = " where Cust.[CID] in(" + ids + ") and Cust.[Sales]=@MySales";
-        return c.SelectCount(w, new SqlParameter[] { sales }) == list.Length;
+        ColumnParameter p = Mine();
+        return c.SelectCount(p.Where + " and Cust.[CID] in(" + ids + ")", p.SqlParamenterList) == ids.Split(',').Length;
     }
 
     //客户名或 QQ 已被别的客户使用

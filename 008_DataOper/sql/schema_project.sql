@@ -63,8 +63,7 @@ CREATE TABLE [J1_FunctionAccessory] (
     [CID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [FID] int NOT NULL,
     [FileName] nvarchar(255) NULL,
-    [SaveFileName] nvarchar(255) NULL,
-    [IDate] datetime NULL DEFAULT (getdate())
+    [SaveFileName] nvarchar(255) NULL
 );
 
 -- 需求代码包（~/ProjectCode/FileName）
@@ -95,8 +94,7 @@ CREATE TABLE [J1_IntentionProject] (
     [LinkPost] nvarchar(50) NULL,
     [Others] nvarchar(500) NULL,
     [SalesLeads] int NULL,
-    [Beizhu] nvarchar(max) NULL,
-    [IDate] datetime NULL DEFAULT (getdate())
+    [Beizhu] nvarchar(max) NULL
 );
 
 -- 意向项目回访（IDate: 回访日期，提醒依据）
@@ -112,6 +110,5 @@ CREATE TABLE [J1_OrderSupervisor] (
     [CID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [PID] int NOT NULL,
     [OrderSupervisor] nvarchar(100) NULL,
-    [Beizhu] nvarchar(500) NULL,
-    [IDate] datetime NULL DEFAULT (getdate())
+    [Beizhu] nvarchar(500) NULL
 );

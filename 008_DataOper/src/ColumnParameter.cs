@@ -20,7 +20,7 @@ namespace DataOper
             public SqlDbType Type;
         }
 
-        private static readonly string[] Ops = { "=", "<>", "<", ">", "<=", ">=", "like", "not like" };
+        private static readonly string[] Ops = { "=", "<>", "<", ">", "like", "not like" };
         private List<Item> items = new List<Item>();
 
         public ColumnParameter()

@@ -72,7 +72,7 @@ namespace DataOper
         //需求的附件
         public DataTable SelectDemandAccessory(object FID)
         {
-            string strSql = "Select [CID],[FID],[FileName],[SaveFileName],[IDate] From [J1_FunctionAccessory] where [FID]=@FID Order by [CID]";
+            string strSql = "Select [CID],[FID],[FileName],[SaveFileName] From [J1_FunctionAccessory] where [FID]=@FID Order by [CID]";
             SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
             return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, fid);
         }

@@ -54,14 +54,14 @@ namespace DataOper
         //查询要修改的数据
         public DataRow SelectUpdate(object CID)
         {
-            string strSql = "Select [CID],[PName],[ICustID],[PClass],[budgetAmount],[LinkMan],[LinkPost],[Others],[SalesLeads],[Beizhu],[IDate] From [J1_IntentionProject] where [CID]=@CID";
+            string strSql = "Select [CID],[PName],[ICustID],[PClass],[budgetAmount],[LinkMan],[LinkPost],[Others],[SalesLeads],[Beizhu] From [J1_IntentionProject] where [CID]=@CID";
             SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
             DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cid);
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
         }
 
         private const string ListSql = "Select P.[CID],P.[PName],J1_Customer.CustName as ICustID,J1_ProductClass.[Type] as PClass,P.[budgetAmount],P.[LinkMan],P.[LinkPost],P.[Others],"
-            + "J1_SalesLeads.[Type] as SalesLeads,P.[Beizhu],P.[IDate],"
+            + "J1_SalesLeads.[Type] as SalesLeads,P.[Beizhu],"
             + "(Select Count(*) From J1_IntentionProjectHF where PID = P.CID) as HFCount,"
             + "(Select max(IDate) From J1_IntentionProjectHF where PID = P.CID) as LastHFDate"
             + " From ((J1_IntentionProject as P left outer join J1_Customer on P.ICustID = J1_Customer.CID)"
@@ -116,16 +116,11 @@ namespace DataOper
         //回访提醒（管理员）：回访日期在6天前到3天后之间，不含已设置不提醒的回访编号
         public DataTable ProjectHFAlert(string NotAlert)
         {
-            return HFAlert(null, NotAlert);
+            return ProjectHFAlert(null, NotAlert);
         }
 
         //回访提醒（销售员）：只含自己客户的意向项目
         public DataTable ProjectHFAlert(string user, string NotAlert)
-        {
-            return HFAlert(user, NotAlert);
-        }
-
-        private DataTable HFAlert(string user, string NotAlert)
         {
             string strSql = "Select HF.[CID],P.[PName],HF.[IDate],HF.[Beizhu] From J1_IntentionProject as P inner join J1_IntentionProjectHF as HF on P.CID = HF.PID"
                 + " where HF.IDate >= @FromDate And HF.IDate < @ToDate";
@@ -139,8 +134,8 @@ namespace DataOper
                 SqlParameter eid = new SqlParameter("@EID", SqlDbType.Int); eid.Value = user;
                 list.Add(eid);
             }
-            string ids = IdHelper.ToIdList(NotAlert);
-            if (ids != "NULL")
+            string ids = IdHelper.CleanIdList(NotAlert);
+            if (ids.Length > 0)
             {
                 strSql += string.Format(" AND HF.[CID] NOT IN({0})", ids);
             }
@@ -257,7 +252,7 @@ namespace DataOper
 
         public DataTable SelectAll(AspNetPager pager, object PID)
         {
-            string strSql = "Select [CID],[PID],[OrderSupervisor],[Beizhu],[IDate] From [J1_OrderSupervisor] where [PID]=@PID Order by [CID] desc";
+            string strSql = "Select [CID],[PID],[OrderSupervisor],[Beizhu] From [J1_OrderSupervisor] where [PID]=@PID Order by [CID] desc";
             SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
             return SqlHelper.PageData(SqlHelper.conn, CommandType.Text, strSql, pager, pid);
         }

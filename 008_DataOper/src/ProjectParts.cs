@@ -105,7 +105,8 @@ namespace DataOper
         protected abstract string Table { get; }
         protected abstract string LogName { get; }
 
-        protected void InsertEmp(string[] eids, object PID, SqlTransaction tran)
+        //在调用方的事务中录入项目人员
+        public void Insert(string[] eids, object PID, SqlTransaction tran)
         {
             string strSql = "INSERT INTO [" + Table + "] ([PID],[EID]) VALUES (@PID,@EID)";
             foreach (string s in eids)
@@ -137,7 +138,7 @@ namespace DataOper
                 {
                     SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
                     SqlHelper.ExecuteNonQuery(tran, CommandType.Text, "DELETE FROM [" + Table + "] WHERE [PID]=@PID", pid);
-                    InsertEmp(IdHelper.ToIdList(eids).Split(','), PID, tran);
+                    Insert(eids.Split(','), PID, tran);
                     tran.Commit();
                 }
                 catch (Exception)
@@ -168,7 +169,6 @@ namespace DataOper
         protected override string Table { get { return "J1_ProjectSales"; } }
         protected override string LogName { get { return "销售人员"; } }
 
-        public void Insert(string[] sales, object PID, SqlTransaction tran) { InsertEmp(sales, PID, tran); }
         public DataTable SelectProjectSales(object PID) { return SelectEmp(PID); }
         public bool UpdateProjectSales(string sales, object PID) { return UpdateEmp(sales, PID); }
         public bool DeletePrjectEmp(object PID) { return DeleteEmp(PID); }
@@ -179,7 +179,6 @@ namespace DataOper
         protected override string Table { get { return "J1_Project_Programmer"; } }
         protected override string LogName { get { return "开发人员"; } }
 
-        public void Insert(string[] programmers, object PID, SqlTransaction tran) { InsertEmp(programmers, PID, tran); }
         public DataTable SelectProjectProgrammer(object PID) { return SelectEmp(PID); }
         public bool UpdateProjectProgrammer(string programmers, object PID) { return UpdateEmp(programmers, PID); }
         public bool DeleteProjectEmp(object PID) { return DeleteEmp(PID); }

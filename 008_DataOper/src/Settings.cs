@@ -75,7 +75,7 @@ namespace DataOper
         /// <summary>
         /// 下拉框数据：CID、Type
         /// </summary>
-        protected DataTable FillList()
+        public DataTable Fill()
         {
             string strSql = string.Format("Select [CID],[Type] From [{0}] Order by {1}", table, order);
             return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql);
@@ -153,11 +153,6 @@ namespace DataOper
         {
         }
 
-        public DataTable Fill()
-        {
-            return FillList();
-        }
-
         /// <summary>
         /// 修改排序号
         /// </summary>
@@ -179,7 +174,6 @@ namespace DataOper
     public class Department : TypeSetTable
     {
         public Department() : base("J1_Department", "部门设置", "Select Count(*) From J1_Employee where Dmt in({0})") { }
-        public DataTable Fill() { return FillList(); }
     }
 
     /// <summary>
@@ -188,7 +182,6 @@ namespace DataOper
     public class EmployeeJob : TypeSetTable
     {
         public EmployeeJob() : base("J1_EmployeeJob", "员工职务", "Select Count(*) From J1_Employee where job in({0})") { }
-        public DataTable Fill() { return FillList(); }
     }
 
     /// <summary>
@@ -197,7 +190,6 @@ namespace DataOper
     public class Edu : TypeSetTable
     {
         public Edu() : base("J1_Edu", "学历设置", "Select Count(*) From J1_Employee where edu in({0})") { }
-        public DataTable Fill() { return FillList(); }
     }
 
     /// <summary>
@@ -239,7 +231,6 @@ namespace DataOper
     {
         public ProductClass() : base("J1_ProductClass", "商品类型",
             "Select (Select Count(*) From J1_Project where PClass in({0})) + (Select Count(*) From J1_IntentionProject where PClass in({0}))") { }
-        public DataTable Fill() { return FillList(); }
     }
 
     /// <summary>
@@ -285,8 +276,6 @@ namespace DataOper
             string strSql = "UPDATE [J1_SalesLeads] SET [Type]=@Type,[Scale]=@Scale WHERE [CID]=@CID";
             return Execute(strSql, "编辑销售机会", Param("@Type", SqlDbType.NVarChar, type), Param("@Scale", SqlDbType.NVarChar, scale), Param("@CID", SqlDbType.Int, cid));
         }
-
-        public DataTable Fill() { return FillList(); }
     }
 
     /// <summary>

@@ -91,11 +91,6 @@ namespace DataOper
             return Run(connectionString, cmdType, cmdText, parameters, c => Fill(c, 0, 0));
         }
 
-        public static DataTable DataTable(SqlTransaction tran, CommandType cmdType, string cmdText, params SqlParameter[] parameters)
-        {
-            return Run(tran.Connection, tran, cmdType, cmdText, parameters, c => Fill(c, 0, 0));
-        }
-
         /// <summary>
         /// 分页查询，只返回分页控件当前页的数据
         /// </summary>

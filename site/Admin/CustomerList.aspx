@@ -5,8 +5,7 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title>客户列表</title>
-    <script type="text/javascript" src="../js/jquery.js"></script>
-    <script type="text/javascript" src="../js/customer.js"></script>
+    <script type="text/javascript" src="../js/common.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -65,7 +64,7 @@
         </div>
         <script type="text/javascript">
             var where = '<%= HttpUtility.JavaScriptStringEncode(Convert.ToString(ViewState["where"])) %>';
-            var pageindex = <%= PagerButtom.CurrentPageIndex %>;
+            listWhere = where; listPage = <%= PagerButtom.CurrentPageIndex %>;
         </script>
     </form>
 </body>

@@ -4,8 +4,7 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title>客户信息</title>
-    <script type="text/javascript" src="../js/jquery.js"></script>
-    <script type="text/javascript" src="../js/customer.js"></script>
+    <script type="text/javascript" src="../js/common.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">

@@ -5,6 +5,7 @@
 <html>
 <head id="Head1" runat="server">
     <title>新增功能需求</title>
+    <script type="text/javascript" src="../js/common.js"></script>
     <script type="text/javascript" src="../js/project.js"></script>
 </head>
 <body>
@@ -12,7 +13,7 @@
     <uc:PagePath ID="PagePath1" runat="server" />
     <table>
         <tr><td>需求说明</td><td><asp:TextBox ID="txtBeizhu" runat="server" /></td></tr>
-        <tr><td>日期</td><td><asp:TextBox ID="txtIDate" runat="server" /> <input type="date" onchange="setDate('txtIDate', this.value)" /></td></tr>
+        <tr><td>日期</td><td><asp:TextBox ID="txtIDate" runat="server" CssClass="date" /></td></tr>
         <tr><td>需求文档</td><td><FCKeditorV2:FCKeditor ID="fckEidter" runat="server" /></td></tr>
         <tr><td>附件</td><td><div id="files"><asp:FileUpload ID="FileUpload" runat="server" /></div>
             <input type="button" value="再加一个附件" onclick="addFile('files')" /></td></tr>

@@ -4,6 +4,7 @@
 <head id="Head1" runat="server">
     <title>回访记录</title>
     <script type="text/javascript" src="../js/jquery.js"></script>
+    <script type="text/javascript" src="../js/common.js"></script>
     <script type="text/javascript" src="../js/intention.js"></script>
 </head>
 <body>

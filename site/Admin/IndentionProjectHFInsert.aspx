@@ -3,8 +3,7 @@
 <html>
 <head runat="server">
     <title>录入回访</title>
-    <script type="text/javascript" src="../js/jquery.js"></script>
-    <script type="text/javascript" src="../js/intention.js"></script>
+    <script type="text/javascript" src="../js/common.js"></script>
 </head>
 <body>
 <form id="form1" runat="server">

@@ -5,6 +5,7 @@
 <head id="Head1" runat="server">
     <title>新增意向项目</title>
     <script type="text/javascript" src="../js/jquery.js"></script>
+    <script type="text/javascript" src="../js/common.js"></script>
     <script type="text/javascript" src="../js/intention.js"></script>
 </head>
 <body>
@@ -17,7 +18,7 @@
             <asp:DropDownList ID="ddlSelectCust" runat="server" />
             <label><input type="radio" name="custMode" onclick="setCustMode(true)" />新客户</label>
         </td></tr>
-        <tbody id="newCust" style="display:none">
+        <tbody id="NewCustPanel" style="display:none">
         <tr><td>客户名称</td><td><asp:TextBox ID="txtCustName" runat="server" /></td></tr>
         <tr><td>电话</td><td><asp:TextBox ID="txtCustPhone" runat="server" /></td></tr>
         <tr><td>网址</td><td><asp:TextBox ID="txtCustUrl" runat="server" /></td></tr>

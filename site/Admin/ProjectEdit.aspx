@@ -4,6 +4,7 @@
 <html>
 <head id="Head1" runat="server">
     <title>编辑项目</title>
+    <script type="text/javascript" src="../js/common.js"></script>
     <script type="text/javascript" src="../js/project.js"></script>
 </head>
 <body>
@@ -14,8 +15,8 @@
         <tr><td>项目名称</td><td><asp:TextBox ID="txtPName" runat="server" /></td></tr>
         <tr><td>项目金额</td><td><asp:TextBox ID="txtAmount" runat="server" /></td></tr>
         <tr><td>产品类别</td><td><asp:DropDownList ID="ddlPClass" runat="server" /></td></tr>
-        <tr><td>开始日期</td><td><asp:TextBox ID="txtbeginDate" runat="server" /> <input type="date" onchange="setDate('txtbeginDate', this.value)" /></td></tr>
-        <tr><td>结束日期</td><td><asp:TextBox ID="txtendDate" runat="server" /> <input type="date" onchange="setDate('txtendDate', this.value)" /></td></tr>
+        <tr><td>开始日期</td><td><asp:TextBox ID="txtbeginDate" runat="server" CssClass="date" /></td></tr>
+        <tr><td>结束日期</td><td><asp:TextBox ID="txtendDate" runat="server" CssClass="date" /></td></tr>
         <tr><td>联系人</td><td><asp:TextBox ID="txtLinkMan" runat="server" /> 职位 <asp:TextBox ID="txtLinkManPost" runat="server" /></td></tr>
         <tr><td>配套设备</td><td><asp:TextBox ID="txtOthers" runat="server" /></td></tr>
         <tr><td>返点预算</td><td><asp:TextBox ID="txtRebateBudget" runat="server" /></td></tr>

@@ -12,12 +12,13 @@
 <html>
 <head id="Head1" runat="server">
     <title>项目列表</title>
+    <script type="text/javascript" src="../js/common.js"></script>
     <script type="text/javascript" src="../js/project.js"></script>
 </head>
 <body>
 <form id="form1" runat="server">
     <uc:PagePath ID="PagePath1" runat="server" />
-    <script type="text/javascript">var listWhere = '<%= HttpUtility.JavaScriptStringEncode(Convert.ToString(ViewState["PName"])) %>', listPage = <%= PagerButtom.CurrentPageIndex %>;</script>
+    <script type="text/javascript">listWhere = '<%= HttpUtility.JavaScriptStringEncode(Convert.ToString(ViewState["PName"])) %>'; listPage = <%= PagerButtom.CurrentPageIndex %>;</script>
     项目名称 <asp:TextBox ID="txtQuery" runat="server" />
     <asp:Button ID="btnQuery" runat="server" Text="查询" OnClick="btnQuery_Click" />
     <asp:Button ID="btnShowAll" runat="server" Text="显示全部" OnClick="btnShowAll_Click" />

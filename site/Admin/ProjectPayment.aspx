@@ -5,6 +5,7 @@
 <html>
 <head id="Head1" runat="server">
     <title>未付全款的项目</title>
+    <script type="text/javascript" src="../js/common.js"></script>
     <script type="text/javascript" src="../js/project.js"></script>
 </head>
 <body>
@@ -34,7 +35,7 @@
     <div id="PaymentPanel" style="display:none">
         项目 <b id="litPName"></b><asp:HiddenField ID="hfPaymentID" runat="server" /><br />
         金额 <asp:TextBox ID="txtPayment" runat="server" />
-        日期 <asp:TextBox ID="txtIDate" runat="server" /> <input type="date" onchange="setDate('txtIDate', this.value)" />
+        日期 <asp:TextBox ID="txtIDate" runat="server" CssClass="date" />
         备注 <asp:TextBox ID="txtBeizhu" runat="server" />
         <asp:Button ID="btnSubPayment" runat="server" Text="录入付款" OnClick="btnSubPayment_Click" />
     </div>

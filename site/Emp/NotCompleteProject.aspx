@@ -5,8 +5,7 @@
 <html>
 <head id="Head1" runat="server">
     <title>未完成的项目</title>
-    <script type="text/javascript" src="../js/jquery.js"></script>
-    <script type="text/javascript" src="../js/intention.js"></script>
+    <script type="text/javascript" src="../js/common.js"></script>
 </head>
 <body>
 <form id="Myform" runat="server">

@@ -1,15 +1,4 @@
-// 人员、客户页面的小脚本（需 jquery.js）
-
-// CustomerList：带上当前查询条件 where 与页码 pageindex（页面输出的变量）转到 page
-function locationUrl(page, cid) {
-    location.href = page + '?cid=' + encodeURIComponent(cid) + '&where=' + encodeURIComponent(window.where || '')
-        + '&pageindex=' + (window.pageindex || 1);
-}
-
-// 日期框（class="date"，yyyy-MM-dd）可直接输入或选择
-$(function () { $('input.date').prop('readOnly', false).attr('type', 'date'); });
-
-// NewCustomerList：客户表格，数据经 cfg.url 的处理程序分页、查询、新增、修改、删除
+// NewCustomerList（需 jquery.js）：客户表格，数据经 cfg.url 的处理程序分页、查询、新增、修改、删除
 function custGrid(cfg) {
     var cols = [['CustName', '客户名'], ['LinkMan', '联系人'], ['LinkManPhone', '联系人电话'], ['CustPhone', '电话'],
         ['CustQQ', 'QQ'], ['CustWW', '旺旺'], ['CustEMAIL', 'EMAIL'], ['CustUrl', '网址'], ['City', '城市'],

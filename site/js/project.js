@@ -1,15 +1,6 @@
-// Small helpers for the project pages (Admin/Project*.aspx, Function*.aspx).
+// Small helpers for the project pages (Admin/Project*.aspx, Function*.aspx); locationUrl, setCustMode and the
+// date boxes are in common.js.
 function $id(id) { return document.getElementById(id); }
-
-// Date boxes are read-only: a date picker next to a box sets it.
-function setDate(id, value) { if (value) $id(id).value = value; }
-
-// ProjectNew: chosen customer (hfIsInsetCust "0") or a new one ("1").
-function setCustMode(isNew) {
-    $id('hfIsInsetCust').value = isNew ? '1' : '0';
-    $id('ddlSelectCust').style.display = isNew ? 'none' : '';
-    $id('NewCustPanel').style.display = isNew ? '' : 'none';
-}
 
 // Move the selected options between two list boxes and write the chosen list as ",id,id" into hf.
 function moveItems(fromId, toId, chosenId, hfId) {
@@ -31,9 +22,9 @@ function clearLists() {
 }
 
 function checkProject() {
-    var msg = '';
-    if ($id('hfIsInsetCust') && $id('hfIsInsetCust').value == '0' && $id('ddlSelectCust').value == '0') msg = '请选择客户';
-    else if ($id('hfIsInsetCust') && $id('hfIsInsetCust').value != '0' && $id('txtCustName').value == '') msg = '请填写客户名称';
+    var msg = '', isNew = $id('hfIsInsetCust').value != '0';
+    if (!isNew && $id('ddlSelectCust').value == '0') msg = '请选择客户';
+    else if (isNew && $id('txtCustName').value == '') msg = '请填写客户名称';
     else if ($id('txtPName').value == '') msg = '请填写项目名称';
     else if (!/^\d+$/.test($id('txtAmount').value)) msg = '项目金额请填写整数';
     else if (!/^\d+$/.test($id('txtRebateBudget').value)) msg = '返点预算请填写整数';
@@ -48,13 +39,9 @@ function addFile(divId) {
     d.appendChild(document.createElement('br')); d.appendChild(f);
 }
 
-// ProjectList: listWhere / listPage are written by the page.
-function listQuery(cid) {
-    return '?cid=' + cid + '&where=' + encodeURIComponent(window.listWhere || '') + '&pageindex=' + (window.listPage || 1);
-}
-function locationUrl(page, cid) { location.href = page + listQuery(cid); }
-function newFunction(cid) { location.href = 'FunctionNew.aspx' + listQuery(cid); }
-function editPayment(cid) { location.href = 'ProjectEditPayment.aspx' + listQuery(cid) + '&s=l'; }
+// ProjectList: the row links, through locationUrl with the page's listWhere / listPage.
+function newFunction(cid) { locationUrl('FunctionNew.aspx', cid); }
+function editPayment(cid) { locationUrl('ProjectEditPayment.aspx', cid, 's=l'); }
 function showFunPanel(cid) {
     var p = $id('fun' + cid);
     p.style.display = p.style.display == 'none' ? '' : 'none';

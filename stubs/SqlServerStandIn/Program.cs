@@ -27,11 +27,7 @@ static class Program
             try
             {
                 using var s = new DbSession(store);
-                foreach (var f in schemas)
-                {
-                    var results = new List<StmtResult>();
-                    s.Batch(File.ReadAllText(f), new Dictionary<string, Param>(StringComparer.OrdinalIgnoreCase), results);
-                }
+                foreach (var f in schemas) s.Batch(File.ReadAllText(f), new Dictionary<string, object>(), new List<StmtResult>());
             }
             catch (Exception e)
             {
