@@ -124,6 +124,7 @@ def test_popup_lists_for_admin_hide_ticked_rows(admin, db):
     page = admin.get("DH/PopupPanel.aspx")
     for text in ("PP未完成未付款", "PP待审核", "PP服务", "PP意向回访", 'href="#Fill"'):
         assert text in page.text
+    assert "<a href='../Admin/ProjectNotComplete.aspx'>PP未完成未付款</a>" in page.text
     empty = admin.post_back(page, {repeater_box(page, "rptIProjectHF", hf): str(hf)}, button="btnSubmit")
     assert empty.alerts == ["没有设置间隔！"] and "PP意向回访" in empty.text
     page = admin.post_back(page, {repeater_box(page, "rptIProjectHF", hf): str(hf),

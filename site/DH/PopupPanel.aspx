@@ -29,7 +29,7 @@
         <table><tr><th></th><th>未完成项目</th><th>开始日期</th><th>结束日期</th></tr>
         <asp:Repeater ID="rptNotCompleteProject" runat="server"><ItemTemplate>
             <tr><td><input type="checkbox" id="CBSelect" runat="server" value='<%# Eval("CID") %>' /></td>
-            <td><a href='<%# url %>'><%# Eval("PName") %></a></td>
+            <td><a href='<%= url %>'><%# Eval("PName") %></a></td>
             <td><%# FormatDate(Eval("beginDate").ToString()) %></td><td><%# FormatDate(Eval("endDate").ToString()) %></td></tr>
         </ItemTemplate></asp:Repeater></table>
     </div>
