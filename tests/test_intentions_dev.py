@@ -97,12 +97,17 @@ def test_edit_intention_and_its_order_supervisors(admin, db):
     assert page.url.split("?")[0].endswith("/IntentionsProjectList.aspx") and "IPE编辑后" in page.text
 
 
-def test_follow_up_insert_edit_details_delete(admin, db):
+def test_follow_up_insert_edit_details_delete(admin, db, employee):
     pid = intention(db, "IPH回访项目")
-    q = "?cid=%d&where=&pageindex=1" % pid
+    q = "?cid=%d&where=O'Neil&pageindex=1" % pid
     page = admin.get("Admin/IndentionProjectHFInsert.aspx" + q)
     page = admin.post_back(page, {"txtHFDate": TODAY, "txtBeizhu": "电话回访"}, button="btnSubmit")
     assert page.alerts == ["已保存信息"]
+    assert re.search(r"href='([^']*)';", page.text).group(1).endswith("pageindex=1")
+    c, _ = employee("53,73,")
+    assert c.get("Admin/IndentionProjectHFInsert.aspx" + q).url.endswith("/NotPs.aspx")
+    c, _ = employee("53,72,")
+    assert "txtBeizhu" in c.get("Admin/IndentionProjectHFInsert.aspx" + q).text
     page = admin.get("Admin/IndentionProjectHFEdit.aspx" + q)
     assert "电话回访" in page.text and TODAY in page.text
     hf = db("SELECT CID FROM J1_IntentionProjectHF WHERE PID=?", (pid,))[0][0]

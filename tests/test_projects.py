@@ -121,12 +121,14 @@ def test_edit_project_and_reassign_people(admin, db):
     assert page.fields["txtPName"] == name and page.fields["txtAmount"].startswith("10000")
     assert re.search(r'<select[^>]*listSelectSalas.*?value="%d"' % s1, page.text, re.S)
     done = admin.post_back(page, {"txtPName": name + "改", "txtAmount": "12000", "hfSelectSales": ",%d" % s2,
-                                  "hfSelectProgrammes": ""}, button="btnSubmit")
+                                  "hfSelectProgrammes": "", "txtbeginDate": "", "txtendDate": ""}, button="btnSubmit")
     assert "ProjectList.aspx" in done.url
     assert db("SELECT PName, Amount FROM J1_Project WHERE CID=?", (pid,)) == [(name + "改", 12000)]
     assert db("SELECT EID FROM J1_ProjectSales WHERE PID=?", (pid,)) == [(s2,)]
     assert db("SELECT count(*) FROM J1_Project_Programmer WHERE PID=?", (pid,)) == [(0,)]
     assert name + "改" in search(admin, name + "改").text
+    page = admin.get("Admin/ProjectEdit.aspx?cid=%d&where=&pageindex=1" % pid)
+    assert page.status == 200 and page.fields["txtbeginDate"] == ""
 
 
 def test_payment_record_edit_delete(admin, db):
@@ -143,9 +145,10 @@ def test_payment_record_edit_delete(admin, db):
     assert "首付" in edit.text and "总计金额" in edit.text and "2000" in edit.text
     admin.post_back(edit, {"hfEditID": str(rows[0][0]), "txtAmount": "2500", "txtBeizhu": "改过"}, button="btnQuery")
     assert db("SELECT Payment, Beizhu FROM J1_Payment WHERE PID=?", (pid,)) == [(2500, "改过")]
+    db("INSERT INTO J1_Payment (PID, Payment, IDate) VALUES (?, 1234567.89, '2024-05-02 00:00:00')", (pid,))
     edit = admin.get(url)
-    assert "改过" in edit.text
-    admin.post_back(edit, {"TableView$ctl02$CBSelect": "on"}, button="btnDeleteAll")
+    assert "改过" in edit.text and "1237067.89" in edit.text
+    admin.post_back(edit, {"TableView$ctl02$CBSelect": "on", "TableView$ctl03$CBSelect": "on"}, button="btnDeleteAll")
     assert db("SELECT count(*) FROM J1_Payment WHERE PID=?", (pid,)) == [(0,)]
     back = admin.post_back(admin.get(url), button="btnback")
     assert "ProjectPayment.aspx" in back.url

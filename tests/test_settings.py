@@ -72,6 +72,27 @@ def test_settings_buttons_follow_the_role(employee):
     assert c.get("Admin/Set/CustomerCity.aspx").url.endswith("/NotPs.aspx")
 
 
+@pytest.mark.parametrize("name,look", [("Department", "1"), ("EmplyeeJob", "5"), ("Edu", "9"),
+                                       ("CustomerSourse", "13"), ("CustomerClass", "17"), ("CustomerStage", "21"),
+                                       ("CustomerGrade", "25"), ("SalesLeads", "29"), ("CustomerEvent", "33"),
+                                       ("CustomerIndustry", "60"), ("ProductClass", "64")])
+def test_a_view_only_role_cannot_add_edit_or_delete_by_posting(db, employee, name, look):
+    table = "J1_" + name.replace("EmplyeeJob", "EmployeeJob")
+    db("INSERT INTO %s (Type) VALUES (?)" % table, ("只读" + name,))
+    cid = cid_of(db, table, "只读" + name)
+    c, _ = employee(look + ",")
+    url = "Admin/Set/%s.aspx" % name
+    page = c.post_back(c.get(url), {"hfCurrentID": str(cid), "txtEditType": "改过", "txtEditSales": "1"},
+                       button="btnEditSubmit")
+    assert page.url.endswith("/NotPs.aspx")
+    page = c.post_back(c.get(url), {"txtType": "偷加" + name, "txtScale": "1"}, button="btnSubmit")
+    assert page.url.endswith("/NotPs.aspx")
+    page = c.get(url)
+    page = c.post_back(page, {row_box(page, "只读" + name, "tableView"): "on"}, button="btnDSelect")
+    assert page.url.endswith("/NotPs.aspx")
+    assert db("SELECT Type FROM %s WHERE CID=? OR Type=?" % table, (cid, "偷加" + name)) == [("只读" + name,)]
+
+
 @pytest.mark.parametrize("kind,name,table,look", [("sourse", "CustomerSourse", "J1_CustomerSourse", "13"),
                                                    ("class", "CustomerClass", "J1_CustomerClass", "17"),
                                                    ("industry", "CustomerIndustry", "J1_CustomerIndustry", "60"),
@@ -103,7 +124,7 @@ def test_sort_order_is_stored_and_followed(admin, db, employee, kind, name, tabl
     assert db("SELECT sort FROM %s WHERE CID=?" % table, (a,))[0][0] == 900000002
 
 
-def test_operation_log_filter_and_delete(admin, db):
+def test_operation_log_filter_and_delete(admin, db, employee):
     page = admin.post_back(admin.get("Admin/Adminlog.aspx"), button="btnDeleteAll")
     assert any(a.startswith("已删除") for a in page.alerts)
     assert db("SELECT OperLog FROM J1_Adminlog") == [("日志管理 - 删除所有管理日志",)]
@@ -117,11 +138,17 @@ def test_operation_log_filter_and_delete(admin, db):
     assert '<option value="10.9.9.9">' in page.text
     page = admin.post_back(page, {"ddlIPNumber": "10.9.9.9"}, button="btnLook")
     assert "旧的日志" in page.text and "学历设置 -录入学历设置" not in page.text and "共 1 条记录" in page.text
+    page = admin.post_back(page, {"ddlIPNumber": "0"}, button="btnLook")
+    assert "学历设置 -录入学历设置" in page.text and "共 1 条记录" not in page.text
 
     page = admin.post_back(admin.get("Admin/Adminlog.aspx"), {"ddlIDate": "1"}, button="btnDelete")
     assert page.alerts == ["已删除1行记录"]
     assert db("SELECT count(*) FROM J1_Adminlog WHERE OperLog='旧的日志'")[0][0] == 0
     assert db("SELECT count(*) FROM J1_Adminlog WHERE OperLog='学历设置 -录入学历设置'")[0][0] == 1
+
+    c, _ = employee("1,")
+    for who in (c, Client(admin.base)):
+        assert "top.location.href" in who.get("Admin/Adminlog.aspx").text
 
 
 def test_roles_new_edit_and_delete_refused_while_held(admin, db):

@@ -40,3 +40,15 @@ def test_exit_clears_the_sign_in(admin):
     assert "Default.aspx" in page.text
     assert not admin.session.cookies.get("@UserName")
     assert "top.location.href" in admin.get("DH/leftframe.aspx").text
+
+
+def test_a_user_cookie_set_by_hand_signs_no_one_in(client, employee):
+    assert client.get("DH/PopupPanel.aspx").status == 200
+    client.session.cookies.set("@UserName", "-1")
+    assert "top.location.href" in client.get("Admin/Set/Department.aspx").text
+    c, _ = employee("1,")
+    assert "top.location.href" not in c.get("Admin/Set/Department.aspx").text
+    _, other = employee("1,2,3,4,")
+    c.session.cookies.set("@UserName", None)
+    c.session.cookies.set("@UserName", str(other))
+    assert "top.location.href" in c.get("Admin/Set/Department.aspx").text

@@ -11,7 +11,7 @@ public class isLogin
     public static bool isAdminLogin(Page page)
     {
         HttpCookie cookie = page.Request.Cookies["@UserName"];
-        if (cookie != null && cookie.Value != "" && cookie.Value == "-1")
+        if (cookie != null && cookie.Value != "" && cookie.Value == "-1" && cookie.Value == page.User.Identity.Name)
         {
             //登录原则是如果用户名是管理员则为-1
             return true;
@@ -28,7 +28,7 @@ public class isLogin
     public static bool isUserLogin(Page page)
     {
         HttpCookie cookie = page.Request.Cookies["@UserName"];
-        if (cookie != null && cookie.Value != "" && cookie.Value != "-1")
+        if (cookie != null && cookie.Value != "" && cookie.Value != "-1" && cookie.Value == page.User.Identity.Name)
         {
             return true;
         }
@@ -45,7 +45,7 @@ public class isLogin
     public static bool isAdmin(Page page)
     {
         HttpCookie cookie = page.Request.Cookies["@UserName"];
-        if (cookie != null && cookie.Value != "" && cookie.Value == "-1")
+        if (cookie != null && cookie.Value != "" && cookie.Value == "-1" && cookie.Value == page.User.Identity.Name)
         {
             //登录原则是如果用户名是管理员则为-1
             return true;
@@ -60,7 +60,7 @@ public class isLogin
     public static bool isUser(Page page)
     {
         HttpCookie cookie = page.Request.Cookies["@UserName"];
-        if (cookie != null && cookie.Value != "" && cookie.Value != "-1")
+        if (cookie != null && cookie.Value != "" && cookie.Value != "-1" && cookie.Value == page.User.Identity.Name)
         {
             return true;
         }
@@ -75,7 +75,7 @@ public class isLogin
     public static bool isLoginSystem(Page page)
     {
         HttpCookie cookie = page.Request.Cookies["@UserName"];
-        if (cookie == null || cookie.Value == "")
+        if (cookie == null || cookie.Value == "" || cookie.Value != page.User.Identity.Name)
         {
             return true;
         }
@@ -89,7 +89,7 @@ public class isLogin
     public static string getUser()
     {
         HttpCookie cookie = HttpContext.Current.Request.Cookies["@UserName"];//cookie的应用
-        return cookie.Value;
+        return cookie == null ? "" : cookie.Value;
     }
 
     public static void back(Page page)

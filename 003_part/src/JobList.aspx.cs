@@ -46,7 +46,7 @@ public partial class Admin_Manager_JobList : System.Web.UI.Page
             if (opRole.isInnerExist(strIn))
             {
                 DataOper.Oper.Reload(this.Page ,"已有人员设置了该角色！无法删除！" ,
-                    "pageindex=" + this.TableView.PageIndex);
+                    "pageindex=" + this.PagerButtom.CurrentPageIndex);
 
             }
             else
@@ -55,11 +55,11 @@ public partial class Admin_Manager_JobList : System.Web.UI.Page
                 {
                     // Every outcome reloads with the current page index so the user stays on the
                     // same page.
-                    DataOper.Oper.Reload(this.Page, "", "pageindex=" + this.TableView.PageIndex);
+                    DataOper.Oper.Reload(this.Page, "", "pageindex=" + this.PagerButtom.CurrentPageIndex);
                 }
                 else
                 {
-                    DataOper.Oper.Reload(this.Page, "异常 删除失败！", "pageindex=" + this.TableView.PageIndex);
+                    DataOper.Oper.Reload(this.Page, "异常 删除失败！", "pageindex=" + this.PagerButtom.CurrentPageIndex);
                 }
             }
         }

@@ -132,6 +132,10 @@ public partial class Admin_Set_CustomerClass : System.Web.UI.Page
     /// <param name="e"></param>
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
+        if (!Insert)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         
         string type = txtType.Text.Trim();
 
@@ -156,6 +160,10 @@ public partial class Admin_Set_CustomerClass : System.Web.UI.Page
 
     protected void btnEditSubmit_Click(object sender, EventArgs e)
     {
+        if (!Update)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
 
         CustomerClass order = new CustomerClass();
 
@@ -182,6 +190,10 @@ public partial class Admin_Set_CustomerClass : System.Web.UI.Page
 
     protected void btnDeleteSelectAll_Click(object sender, EventArgs e)
     {
+        if (!Delete)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
 
         //获取所有选项的ID
         string str = Oper.AllSelectItem(tableView, "CBSelect", "CID", false);

@@ -97,6 +97,10 @@ public partial class Admin_Set_CustomerEvent : System.Web.UI.Page
     #endregion
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
+        if (!Insert)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         string type = txtType.Text.Trim();
         CustomerEvent ce = new CustomerEvent();
         bool isSu = ce.Insert(type);
@@ -111,6 +115,10 @@ public partial class Admin_Set_CustomerEvent : System.Web.UI.Page
     }
     protected void btnEditSubmit_Click(object sender, EventArgs e)
     {
+        if (!Update)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         CustomerEvent ce = new CustomerEvent();
         string type = txtEditType.Text.Trim();
         if (type == "")
@@ -129,6 +137,10 @@ public partial class Admin_Set_CustomerEvent : System.Web.UI.Page
     }
     protected void btnDeleteSelectAll_Click(object sender, EventArgs e)
     {
+        if (!Delete)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         string strPosID = Oper.AllSelectItem(tableView, "CBSelect", "CID", false);
         if (strPosID != "")
         {

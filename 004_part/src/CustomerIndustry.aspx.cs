@@ -128,6 +128,10 @@ public partial class Admin_Set_CustomerIndustry : System.Web.UI.Page
 
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
+        if (!Insert)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         
         string type = txtType.Text.Trim();
 
@@ -152,6 +156,10 @@ public partial class Admin_Set_CustomerIndustry : System.Web.UI.Page
 
     protected void btnEditSubmit_Click(object sender, EventArgs e)
     {
+        if (!Update)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
 
         CustomerIndustry order = new CustomerIndustry();
 
@@ -178,6 +186,10 @@ public partial class Admin_Set_CustomerIndustry : System.Web.UI.Page
 
     protected void btnDeleteSelectAll_Click(object sender, EventArgs e)
     {
+        if (!Delete)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
 
         //获取所有选项的ID
         string str = Oper.AllSelectItem(tableView, "CBSelect", "CID", false);

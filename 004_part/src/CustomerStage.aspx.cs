@@ -98,6 +98,10 @@ public partial class Admin_Set_CustomerStage : System.Web.UI.Page
     #endregion
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
+        if (!Insert)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         string type = txtType.Text.Trim();
         CustomerStage o = new CustomerStage();
         bool isSu = o.Insert(type);
@@ -112,6 +116,10 @@ public partial class Admin_Set_CustomerStage : System.Web.UI.Page
     }
     protected void btnEditSubmit_Click(object sender, EventArgs e)
     {
+        if (!Update)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         CustomerStage o = new CustomerStage();
         string type = txtEditType.Text.Trim();
         if (type == "")
@@ -130,6 +138,10 @@ public partial class Admin_Set_CustomerStage : System.Web.UI.Page
     }
     protected void btnDeleteSelectAll_Click(object sender, EventArgs e)
     {
+        if (!Delete)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         string strPosID = Oper.AllSelectItem(tableView, "CBSelect", "CID", false);
         if (strPosID != "")
         {

@@ -125,6 +125,10 @@ public partial class Admin_Set_Department : System.Web.UI.Page
 
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
+        if (!Insert)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         
         string type = txtType.Text.Trim();
         Department d = new Department();
@@ -147,6 +151,10 @@ public partial class Admin_Set_Department : System.Web.UI.Page
 
     protected void btnEditSubmit_Click(object sender, EventArgs e)
     {
+        if (!Update)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
 
         Department order = new Department();
 
@@ -173,6 +181,10 @@ public partial class Admin_Set_Department : System.Web.UI.Page
 
     protected void btnDeleteSelectAll_Click(object sender, EventArgs e)
     {
+        if (!Delete)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
 
         //获取所有选项的ID
         string str = Oper.AllSelectItem(tableView, "CBSelect", "CID", false);

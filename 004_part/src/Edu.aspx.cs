@@ -92,6 +92,10 @@ public partial class Admin_Set_Edu : System.Web.UI.Page
     }
     protected void btnSubmit_Click(object sender, EventArgs e)//添加信息
     {
+        if (!Insert)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         string sType = txtType.Text.Trim();
         Edu edu = new Edu();
         bool flag = edu.Insert(sType);
@@ -108,6 +112,10 @@ public partial class Admin_Set_Edu : System.Web.UI.Page
     }
     protected void btnEditSubmit_Click(object sender, EventArgs e)
     {
+        if (!Update)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         Edu edu = new Edu();
         string sType = txtEditType.Text.Trim();
         if (sType == "")
@@ -128,6 +136,10 @@ public partial class Admin_Set_Edu : System.Web.UI.Page
     }
     protected void btnDeleteSelectAll_Click(object sender, EventArgs e)//删除所有选中信息
     {
+        if (!Delete)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         string sCID = Oper.AllSelectItem(tableView, "CBSelect", "CID");
         if (sCID != "")
         {

@@ -126,6 +126,10 @@ public partial class Admin_Set_ProductClass : System.Web.UI.Page
 
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
+        if (!Insert)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         
         string type = txtType.Text.Trim();
        
@@ -149,6 +153,10 @@ public partial class Admin_Set_ProductClass : System.Web.UI.Page
 
     protected void btnEditSubmit_Click(object sender, EventArgs e)
     {
+        if (!Update)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
 
         ProductClass order = new ProductClass();
 
@@ -175,6 +183,10 @@ public partial class Admin_Set_ProductClass : System.Web.UI.Page
 
     protected void btnDeleteSelectAll_Click(object sender, EventArgs e)
     {
+        if (!Delete)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
 
         //获取所有选项的ID
         string str = Oper.AllSelectItem(tableView, "CBSelect", "CID", false);

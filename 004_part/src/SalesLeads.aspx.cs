@@ -98,6 +98,10 @@ public partial class Admin_Set_SalesLeads : System.Web.UI.Page
     #endregion
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
+        if (!Insert)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         string type = txtType.Text.Trim();
         string scale = txtScale.Text.Trim();
         SalesLeads sl = new SalesLeads();
@@ -113,6 +117,10 @@ public partial class Admin_Set_SalesLeads : System.Web.UI.Page
     }
     protected void btnEditSubmit_Click(object sender, EventArgs e)
     {
+        if (!Update)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         SalesLeads sl = new SalesLeads();
         string type = txtEditType.Text.Trim();
         string scale = txtEditSales.Text.Trim();
@@ -132,6 +140,10 @@ public partial class Admin_Set_SalesLeads : System.Web.UI.Page
     }
     protected void btnDeleteSelectAll_Click(object sender, EventArgs e)
     {
+        if (!Delete)
+        {
+            Response.Redirect("~/NotPs.aspx", true);
+        }
         string strPosID = Oper.AllSelectItem(tableView, "CBSelect", "CID", false);
         if (strPosID != "")
         {

@@ -30,7 +30,7 @@ public class Admin_Set_SortHandler : IHttpHandler
         // The administrator is "-1"; an employee needs the number in the role's list (UserPurview gives null for
         // anything that is not an employee id).
         HttpCookie user = context.Request.Cookies["@UserName"];
-        bool allowed = user != null && (user.Value == "-1" || Array.IndexOf(
+        bool allowed = user != null && user.Value == context.User.Identity.Name && (user.Value == "-1" || Array.IndexOf(
             Convert.ToString(new Role().UserPurview(user.Value)).Replace(" ", "").Split(','), ((int)update).ToString()) >= 0);
         if (!allowed)
         {

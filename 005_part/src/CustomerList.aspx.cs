@@ -302,8 +302,7 @@ public partial class Admin_CustomerList : System.Web.UI.Page
 
     private string BuilderUrl(string url)
     {
-        url = url.ToLower();
-        if (url.StartsWith("http://") || url.StartsWith("https://"))
+        if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
         {
             return url;
         }

@@ -54,7 +54,7 @@ public class Admin_CustomerOper : IHttpHandler
     private bool Purview(HttpContext context)
     {
         HttpCookie cookie = context.Request.Cookies["@UserName"];
-        if (cookie == null || cookie.Value == "") return false;
+        if (cookie == null || cookie.Value == "" || cookie.Value != context.User.Identity.Name) return false;
         user = cookie.Value;
         if (user == "-1")
         {

@@ -76,7 +76,7 @@ public partial class Admin_FunctionEdit : System.Web.UI.Page
                 Response.Redirect("ProjectVerify.aspx?pageindex=" + ViewState["pageindex"].ToString() + "");
                 break;
             case"l":
-                Response.Redirect("ProjectList.aspx?where=" + ViewState["where"].ToString() + "&pageindex=" + ViewState["pageindex"].ToString() + "");
+                Response.Redirect("ProjectList.aspx?where=" + Server.UrlEncode(ViewState["where"].ToString()) + "&pageindex=" + ViewState["pageindex"].ToString() + "");
                 break;
         }
     }

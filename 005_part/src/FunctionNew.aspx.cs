@@ -80,7 +80,7 @@ public class Admin_FunctionNew : System.Web.UI.Page
                 if (uploadFile.ContentLength > 0)
                 {
                     string WebFileName = uploadFile.FileName;   //网络文件名称
-                    string filename = this.ViewState["cid"].ToString() + System.IO.Path.GetFileName(uploadFile.FileName);   //相对于网站根目录的文件存放文件名
+                    string filename = System.IO.Path.GetFileName(this.ViewState["cid"].ToString() + System.IO.Path.GetFileName(uploadFile.FileName));   //相对于网站根目录的文件存放文件名
                     string path = Server.MapPath("~/ProjectAccessory/") + filename;    //存放路径
                     uploadFile.SaveAs(path); //存服务器硬盘
                     fa.Insert(o, WebFileName, filename, st); //存储信息
@@ -94,7 +94,7 @@ public class Admin_FunctionNew : System.Web.UI.Page
         catch (Exception)
         {
             st.Rollback();
-            Oper.MessagePop(this.Page, "错误  保存 信息失败！！");
+            Oper.Reload(this.Page, "错误  保存 信息失败！！");
         }
         finally
         {
@@ -119,7 +119,7 @@ public class Admin_FunctionNew : System.Web.UI.Page
     /// </summary>
     private void back()
     {
-        Response.Redirect("ProjectList.aspx?where=" + this.ViewState["where"].ToString() + "&pageindex=" + this.ViewState["pageindex"].ToString() + "");
+        Response.Redirect("ProjectList.aspx?where=" + Server.UrlEncode(this.ViewState["where"].ToString()) + "&pageindex=" + this.ViewState["pageindex"].ToString() + "");
     }
 
     /// <summary>

@@ -73,10 +73,10 @@ public class Admin_FuntionLook : System.Web.UI.Page
                 Response.Redirect("ProjectVerify.aspx?pageindex=" + this.ViewState["pageindex"].ToString() + "");
                 break;
             case "l":
-                Response.Redirect("ProjectList.aspx?where=" + this.ViewState["where"].ToString() + "&pageindex=" + this.ViewState["pageindex"].ToString() + "");
+                Response.Redirect("ProjectList.aspx?where=" + Server.UrlEncode(this.ViewState["where"].ToString()) + "&pageindex=" + this.ViewState["pageindex"].ToString() + "");
                 break;
             case "p":
-                Response.Redirect("~/Emp/NotCompleteProject.aspx?where=" + this.ViewState["where"].ToString() + "&pageindex=" + this.ViewState["pageindex"].ToString() + "");
+                Response.Redirect("~/Emp/NotCompleteProject.aspx?where=" + Server.UrlEncode(this.ViewState["where"].ToString()) + "&pageindex=" + this.ViewState["pageindex"].ToString() + "");
                 break;
             default:
                 break;

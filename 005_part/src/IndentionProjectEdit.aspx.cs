@@ -201,7 +201,10 @@ public class Admin_IndentionProjectEdit : System.Web.UI.Page
         object beizhu = txtBeizhu.Text.Trim();
         object salesleads = ddlSaleLeads.SelectedValue == "0" ? DBNull.Value : (object)ddlSaleLeads.SelectedValue;
         IntentionProject oIP = new IntentionProject();
-        oIP.Update(name, iCustID, pclass, amount, linkMan, linkpost, others, salesleads, beizhu, ViewState["cid"]);
+        if (!oIP.Update(name, iCustID, pclass, amount, linkMan, linkpost, others, salesleads, beizhu, ViewState["cid"]))
+        {
+            Oper.Reload(this.Page, "保存信息失败！");
+        }
         back();
     }
 }

@@ -145,7 +145,7 @@ public class Admin_IndentionProjectHFEdit : System.Web.UI.Page
     /// </summary>
     private void back()
     {
-        Response.Redirect("IntentionsProjectList.aspx?where=" + this.ViewState["where"].ToString() + "&pageindex=" + this.ViewState["pageindex"].ToString() + "");
+        Response.Redirect("IntentionsProjectList.aspx?where=" + Server.UrlEncode(this.ViewState["where"].ToString()) + "&pageindex=" + this.ViewState["pageindex"].ToString() + "");
     }
 
 

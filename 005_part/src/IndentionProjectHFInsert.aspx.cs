@@ -12,6 +12,15 @@ public partial class Admin_IndentionProjectHFInsert : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         isLogin.isLoginSystem(this);
+        if (isLogin.isUser(this))
+        {
+            if (Array.IndexOf(Convert.ToString(new Role().UserPurview(isLogin.getUser())).Replace(" ", "").Split(','), ((int)PurviewType.IntentionsProjectHFInsert).ToString()) < 0)
+                Response.Redirect("~/NotPs.aspx", true);
+        }
+        else if (!isLogin.isAdmin(this))
+        {
+            isLogin.back(this.Page);
+        }
         if (!IsPostBack)
         {
             if (Request["cid"] != null && Request["where"] != null && Request["pageindex"] != null)
@@ -52,7 +61,7 @@ public partial class Admin_IndentionProjectHFInsert : System.Web.UI.Page
     }
     private void back()
     {
-        Response.Redirect("IntentionsProjectList.aspx?where=" + ViewState["where"].ToString() + "&pageindex=" + ViewState["pageindex"].ToString() + "");
+        Response.Redirect("IntentionsProjectList.aspx?where=" + Server.UrlEncode(ViewState["where"].ToString()) + "&pageindex=" + ViewState["pageindex"].ToString() + "");
     }
     protected void btnSaveBack_Click(object sender, EventArgs e)
     {

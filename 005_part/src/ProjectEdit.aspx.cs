@@ -86,8 +86,8 @@ public partial class Admin_ProjectEdit : System.Web.UI.Page
         txtPName.Text = row["PName"].ToString();
         txtAmount.Text = row["Amount"].ToString();
         ddlSelectCust.Text = row["CustID"].ToString();
-        txtbeginDate.Text = DateTime.Parse(row["beginDate"].ToString()).ToString("yyyy-MM-dd");
-        txtendDate.Text = DateTime.Parse(row["endDate"].ToString()).ToString("yyyy-MM-dd");
+        txtbeginDate.Text = row["beginDate"] is DBNull ? "" : DateTime.Parse(row["beginDate"].ToString()).ToString("yyyy-MM-dd");
+        txtendDate.Text = row["endDate"] is DBNull ? "" : DateTime.Parse(row["endDate"].ToString()).ToString("yyyy-MM-dd");
         ddlPClass.Text = row["PClass"].ToString();
         txtLinkMan.Text =row["LinkMan"].ToString();
         txtLinkManPost.Text = row["LinkManPost"].ToString();
@@ -162,7 +162,7 @@ public partial class Admin_ProjectEdit : System.Web.UI.Page
     {
         if (ViewState["where"] != null && ViewState["pageindex"] != null)
         {
-            Response.Redirect("ProjectList.aspx?where=" + ViewState["where"] + "&pageindex=" + ViewState["pageindex"] + "");
+            Response.Redirect("ProjectList.aspx?where=" + Server.UrlEncode(ViewState["where"].ToString()) + "&pageindex=" + ViewState["pageindex"] + "");
         }
         else
         {

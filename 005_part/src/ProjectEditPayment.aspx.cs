@@ -89,7 +89,7 @@ public partial class Admin_ProjectEditPayment : System.Web.UI.Page
         }
     }
 
-    private float sum = 0;
+    private decimal sum = 0;
     
     
 
@@ -98,7 +98,7 @@ public partial class Admin_ProjectEditPayment : System.Web.UI.Page
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
             DataRowView drv = (DataRowView)e.Row.DataItem;
-            sum += Convert.ToSingle(drv["Payment"]);
+            sum += Convert.ToDecimal(drv["Payment"]);
         }
         if (e.Row.RowType == DataControlRowType.Footer)
         {
@@ -134,10 +134,10 @@ public partial class Admin_ProjectEditPayment : System.Web.UI.Page
         switch (str)
         {
             case "payment":
-                Response.Redirect("ProjectPayment.aspx?where=" + ViewState["where"].ToString() + "&pageindex=" + ViewState["pageindex"].ToString() + "");
+                Response.Redirect("ProjectPayment.aspx?where=" + Server.UrlEncode(ViewState["where"].ToString()) + "&pageindex=" + ViewState["pageindex"].ToString() + "");
                 break;
             case "l":
-                Response.Redirect("ProjectList.aspx?where=" + ViewState["where"].ToString() + "&pageindex=" + ViewState["pageindex"].ToString() + "");
+                Response.Redirect("ProjectList.aspx?where=" + Server.UrlEncode(ViewState["where"].ToString()) + "&pageindex=" + ViewState["pageindex"].ToString() + "");
                 break;
         }
     }

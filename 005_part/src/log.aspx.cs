@@ -24,6 +24,7 @@ public class System25_n10Adminlog : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        isLogin.isAdminLogin(this);
         if (!IsPostBack)
         {
             this.ViewState["where"] = "";
@@ -73,6 +74,10 @@ public class System25_n10Adminlog : System.Web.UI.Page
         if (ip != "0")
         {
             this.ViewState["where"] = " where IPNumber='" + ip.Replace("'", "''") + "'";
+        }
+        else
+        {
+            this.ViewState["where"] = "";
         }
         PagerButtom.CurrentPageIndex = 1;
         PageCount();

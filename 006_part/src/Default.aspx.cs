@@ -42,6 +42,7 @@ public partial class _Default : System.Web.UI.Page
             c2.Value = HttpUtility.UrlEncode(dr["Name"].ToString());
             Response.AppendCookie(c1);
             Response.AppendCookie(c2);
+            FormsAuthentication.SetAuthCookie(c1.Value, false);
 
             Response.Redirect("DH/index.aspx",true);
         }
@@ -62,6 +63,7 @@ public partial class _Default : System.Web.UI.Page
             c2.Value = HttpUtility.UrlEncode("系统管理员");
             Response.AppendCookie(c1);
             Response.AppendCookie(c2);
+            FormsAuthentication.SetAuthCookie(c1.Value, false);
 
             Response.Redirect("DH/index.aspx",true);
         }

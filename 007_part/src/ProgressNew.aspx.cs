@@ -56,6 +56,10 @@ public partial class Programmer_ProgressNew : System.Web.UI.Page
             {
                 Oper.Reload(this.Page, "输入的有效值 ");
             }
+            if (intProgress < 0)
+            {
+                Oper.Reload(this.Page, "输入的有效值 ");
+            }
             if (intProgress > 100)
             {
                 Oper.Reload(this.Page, "值超出100%");

@@ -44,6 +44,7 @@ namespace DataOper
             //清空Cookie
             HttpContext.Current.Response.Cookies["@UserName"].Value = "";
             HttpContext.Current.Response.Cookies["@UserName"].Expires = DateTime.Now.AddDays(-1);
+            System.Web.Security.FormsAuthentication.SignOut();
             HttpContext.Current.Response.Write("<script>window.top.location.href='Default.aspx';</script>");
             HttpContext.Current.Response.End();
         }
@@ -80,6 +81,7 @@ namespace DataOper
                     }
                 }
             }
+            returnUrl = HttpUtility.JavaScriptStringEncode(returnUrl);
             string returnScript;
             if (string.IsNullOrEmpty(message))
             {
@@ -211,7 +213,7 @@ namespace DataOper
         /// <returns></returns>
         public static string DateTimeID()
         {
-            return DateTime.Now.ToString("yyyyMMddHHmm") + DateTime.Now.Millisecond.ToString();
+            return DateTime.Now.ToString("yyyyMMddHHmmssfff");
         }
 
 

@@ -225,7 +225,7 @@ namespace DataOper
         {
             // This must use the same filters as SelectAll so the pager's record count matches the
             // rows it pages.
-            string strSql = "Select Count(*) From J1_Project where   VerifyComplete =@Complete  ";
+            string strSql = "Select Count(*) From J1_Project inner join J1_Customer on J1_Project.CustID = J1_Customer.CID where   VerifyComplete =@Complete  ";
 
             SqlParameter CompleteParameter = new SqlParameter("@Complete", SqlDbType.Int);
             CompleteParameter.Value = Complete;
