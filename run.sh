@@ -25,7 +25,7 @@ start() {
     trap 'kill $(jobs -p) 2>/dev/null' EXIT
     echo "<connectionStrings><add name=\"ConnStr\" connectionString=\"Data Source=127.0.0.1,$SQL_PORT;Initial Catalog=crm;User ID=sa;Password=sa;Pooling=true\" providerName=\"System.Data.SqlClient\" /></connectionStrings>" > "$SITE/App_Data/ConnStr.config"
     dotnet stubs/SqlServerStandIn/bin/Debug/net10.0/SqlServerStandIn.dll --port "$SQL_PORT" --db "$DB" \
-        --schema 008_DataOper/sql/schema.sql --schema 008_DataOper/sql/schema_project.sql > "$RUN_DIR/sql.log" 2>&1 &
+        --schema DataOper/sql/schema.sql --schema DataOper/sql/schema_project.sql > "$RUN_DIR/sql.log" 2>&1 &
     for i in $(seq 100); do grep -q ready "$RUN_DIR/sql.log" && break; sleep 0.2; done
     fastcgi-mono-server4 --applications=/:"$SITE" --socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN_DIR/fastcgi.log" 2>&1 &
     sed -e "s#@RUN_DIR@#$RUN_DIR#g" -e "s#@HTTP_PORT@#$HTTP_PORT#g" -e "s#@FCGI_PORT@#$FCGI_PORT#g" \
