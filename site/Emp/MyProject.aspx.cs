@@ -20,7 +20,7 @@ public partial class Programmer_MyProject : System.Web.UI.Page
             this.ViewState["isComplete"] = "1";
             if (Request["where"] != null)
             {
-                this.ViewState["PName"] = Request["where"].ToString();  //用于模糊查询
+                this.ViewState["PName"] = Request["where"];  //用于模糊查询
             }
             else
             {

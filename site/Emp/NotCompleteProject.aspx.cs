@@ -19,7 +19,7 @@ public partial class Emp_NotCompleteProject : System.Web.UI.Page
         {
             if (Request["where"] != null)
             {
-                this.ViewState["PName"] = Request["where"].ToString();  //用于模糊查询
+                this.ViewState["PName"] = Request["where"];  //用于模糊查询
             }
             else
             {
