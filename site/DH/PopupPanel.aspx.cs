@@ -39,8 +39,8 @@ public partial class DH_PopupPanel : System.Web.UI.Page
             string notVerifyAlert = notAlert.SelectNotAlert((int)NotAlertType.NotVerifyProject, user);
             rptNotVerifyProject.DataSource = project.NotVerity(notVerifyAlert);
             rptNotVerifyProject.DataBind();
-            string seriverAlert = notAlert.SelectNotAlert((int)NotAlertType.ServiseAlert, user);
-            rptServiceTx.DataSource = project.ServiseAlert(seriverAlert);
+            string serviceAlert = notAlert.SelectNotAlert((int)NotAlertType.ServiseAlert, user);
+            rptServiceTx.DataSource = project.ServiseAlert(serviceAlert);
             rptServiceTx.DataBind();
             string notCompleteAlert = notAlert.SelectNotAlert((int)NotAlertType.NotCompleteProject, user);
             rptNotCompleteProject.DataSource = project.SelectNotCompleteAdminLook(notCompleteAlert);
@@ -117,10 +117,10 @@ public partial class DH_PopupPanel : System.Web.UI.Page
                 notAlert.Insert(NotAlertType.NotVerifyProject, user, verifyValue, dt.ToShortDateString());
             }
 
-            string xinzhang = Oper.AllSelectItem(this.rptServiceTx, "CBSelect", false);
-            if (xinzhang != "")
+            string serviceValue = Oper.AllSelectItem(this.rptServiceTx, "CBSelect", false);
+            if (serviceValue != "")
             {
-                notAlert.Insert(NotAlertType.ServiseAlert, user, xinzhang, dt.ToShortDateString());
+                notAlert.Insert(NotAlertType.ServiseAlert, user, serviceValue, dt.ToShortDateString());
             }
 
             string notCompleteValue = Oper.AllSelectItem(this.rptNotCompleteProject, "CBSelect", false);
@@ -159,7 +159,7 @@ public partial class DH_PopupPanel : System.Web.UI.Page
             string ihfValue = Oper.AllSelectItem(this.rptIProjectHF, "CBSelect", false);
             if (ihfValue != "")
             {
-                notAlert.Insert((int)NotAlertType.IProjectTimeAlert, user, ihfValue, dt.ToShortDateString());
+                notAlert.Insert(NotAlertType.IProjectTimeAlert, user, ihfValue, dt.ToShortDateString());
                 this.bindView();
                 notAlert.DeleteOldItem(user);
             }

@@ -28,8 +28,8 @@ public partial class DH_leftframe : System.Web.UI.Page
             object o = oRole.UserPurview(aCookie.Value);
             if (o != null && o.ToString() != "")
             {
-                string[] ssqq = o.ToString().Split(',');
-                list = new ArrayList(ssqq);
+                string[] purviews = o.ToString().Split(',');
+                list = new ArrayList(purviews);
             }
             else
             {
@@ -143,11 +143,11 @@ public partial class DH_leftframe : System.Web.UI.Page
                     sbrTitle.Append("outlookbar.additem('学历设置',t,'../Admin/Set/Edu.aspx');\n");
                 }
 
-                string Glxj_AdminSet1 = sbrTitle.ToString();
-                if (Glxj_AdminSet1 != "")
+                string infoSetItems = sbrTitle.ToString();
+                if (infoSetItems != "")
                 {
                     sbr.Append("t=outlookbar.addtitle('信息设置','基本设置',1);\n");
-                    sbr.Append(Glxj_AdminSet1);
+                    sbr.Append(infoSetItems);
                     sbrTitle.Remove(0, sbrTitle.Length);
                 }
                 #endregion
@@ -198,11 +198,11 @@ public partial class DH_leftframe : System.Web.UI.Page
 
                
 
-                string Glxj_AdminSet = sbrTitle.ToString();
-                if (Glxj_AdminSet != "")
+                string baseSetItems = sbrTitle.ToString();
+                if (baseSetItems != "")
                 {
                     sbr.Append("t=outlookbar.addtitle('基本设置','基本设置',1);\n");
-                    sbr.Append(Glxj_AdminSet);
+                    sbr.Append(baseSetItems);
                     sbrTitle.Remove(0, sbrTitle.Length);
                 }
                 #endregion
@@ -216,11 +216,11 @@ public partial class DH_leftframe : System.Web.UI.Page
                 {
                     sbrTitle.Append("outlookbar.additem('录入人员信息',t,'../Admin/EmplyeeNew.aspx');\n");
                 }
-                string Glxj_EmplyList = sbrTitle.ToString();
-                if (Glxj_EmplyList != "")
+                string employeeItems = sbrTitle.ToString();
+                if (employeeItems != "")
                 {
                     sbr.Append("t=outlookbar.addtitle('人员信息','人员管理',1)\n");
-                    sbr.Append(Glxj_EmplyList);
+                    sbr.Append(employeeItems);
                     sbrTitle.Remove(0, sbrTitle.Length);
                 }
 
@@ -233,11 +233,11 @@ public partial class DH_leftframe : System.Web.UI.Page
                     sbrTitle.Append("outlookbar.additem('录入客户信息',t,'../Admin/CustomerNew.aspx');\n");
                 }
 
-                string Glxj_Customer = sbrTitle.ToString();
-                if (Glxj_Customer != "")
+                string customerItems = sbrTitle.ToString();
+                if (customerItems != "")
                 {
                     sbr.Append("t=outlookbar.addtitle('客户信息','人员管理',1)\n");
-                    sbr.Append(Glxj_Customer);
+                    sbr.Append(customerItems);
                     sbrTitle.Remove(0, sbrTitle.Length);
                 }
                 #endregion
@@ -264,11 +264,11 @@ public partial class DH_leftframe : System.Web.UI.Page
                     sbrTitle.Append("outlookbar.additem('项目列表',t,'../Admin/ProjectList.aspx');\n");
                 }
          
-                string Gxlx_Project = sbrTitle.ToString();
-                if (Gxlx_Project != "")
+                string projectItems = sbrTitle.ToString();
+                if (projectItems != "")
                 {
                     sbr.Append("t=outlookbar.addtitle('正式项目','项目管理',1)\n");
-                    sbr.Append(Gxlx_Project);
+                    sbr.Append(projectItems);
                     sbrTitle.Remove(0, sbrTitle.Length);
                 }
                 #endregion
@@ -282,11 +282,11 @@ public partial class DH_leftframe : System.Web.UI.Page
                     sbrTitle.Append("outlookbar.additem('意向项目列表',t,'../Admin/IntentionsProjectList.aspx');\n");
                 }
 
-                string GLxj_IProject = sbrTitle.ToString();
-                if (GLxj_IProject != "")
+                string iProjectItems = sbrTitle.ToString();
+                if (iProjectItems != "")
                 {
                     sbr.Append("t=outlookbar.addtitle('意向项目','项目管理',1)\n");
-                    sbr.Append(GLxj_IProject);
+                    sbr.Append(iProjectItems);
                     sbrTitle.Remove(0, sbrTitle.Length);
                 }
                 #endregion
