@@ -77,7 +77,7 @@ public partial class Admin_Manager_AdminPurview : System.Web.UI.Page
                 {
                     for (int j = 0; j < strs.Length; j++)
                     {
-                        if (Item.Value == strs[j].ToString())
+                        if (Item.Value == strs[j])
                         {
                             Item.Selected = true;
                             break;

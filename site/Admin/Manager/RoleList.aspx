@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_Manager_JobList" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_Manager_RoleList" %>
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <!DOCTYPE html>
 <html>

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class Admin_Manager_JobList : System.Web.UI.Page
+public partial class Admin_Manager_RoleList : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -1,4 +1,4 @@
-public partial class Admin_Manager_JobList {
+public partial class Admin_Manager_RoleList {
     
     /// <summary>
     /// TableView control.
