@@ -13,6 +13,6 @@ public partial class Loading : System.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        this.Page.Header.Controls.Add(new    LiteralControl(STYLE));
+        this.Page.Header.Controls.Add(new LiteralControl(STYLE));
     }
 }
