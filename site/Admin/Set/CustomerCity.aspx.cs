@@ -25,19 +25,19 @@ public partial class Admin_Set_CustomerCity : System.Web.UI.Page
                 {
                     if (roleP[i] != "")
                     {
-                        if (Convert.ToInt32(roleP[i].Trim()) == 57) //增加城市
+                        if (Convert.ToInt32(roleP[i].Trim()) == (int)PurviewType.AreaAdd) //增加城市
                         {
                             Insert.Value = "1";
                         }
-                        if (Convert.ToInt32(roleP[i]) == 58) //删除城市
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.AreaDelete) //删除城市
                         {
                             Delete.Value = "1";
                         }
-                        if (Convert.ToInt32(roleP[i]) == 59)  //编辑城市
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.AreaEdit)  //编辑城市
                         {
                             Update.Value = "1";
                         }
-                        if (Convert.ToInt32(roleP[i]) == 56)  //查看城市
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.AreaLook)  //查看城市
                         {
                             isLook = true;
                         }

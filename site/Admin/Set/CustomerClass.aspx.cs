@@ -42,22 +42,22 @@ public partial class Admin_Set_CustomerClass : System.Web.UI.Page
                     {
                         if (arr[i] != "")
                         {
-                            if (Convert.ToInt32(arr[i].Trim()) == 18)
+                            if (Convert.ToInt32(arr[i].Trim()) == (int)PurviewType.CustClassAdd)
                             {
                                 //录入
                                 Insert = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 19)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustClassDelete)
                             {
                                 //删除
                                 Delete = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 20)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustClassEidt)
                             {
                                 //修改
                                 Update = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 17)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustClassLook)
                             {
                                 //查看
                                 Look = true;

@@ -30,19 +30,19 @@ public partial class Admin_Set_CustomerEvent : System.Web.UI.Page
                 {
                     if (roleP[i] != "")
                     {
-                        if (Convert.ToInt32(roleP[i].Trim()) == 34)
+                        if (Convert.ToInt32(roleP[i].Trim()) == (int)PurviewType.CustEventAdd)
                         {
                             Insert = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 35)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustEventDelete)
                         {
                             Delete = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 36)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustEventEdit)
                         {
                             Update = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 33)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustEventLook)
                         {
                             Look = true;
                         }

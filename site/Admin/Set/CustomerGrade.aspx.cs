@@ -31,19 +31,19 @@ public partial class Admin_Set_CustomerGrade : System.Web.UI.Page
                     if (roleP[i] != "")
                     {
 
-                        if (Convert.ToInt32(roleP[i].Trim()) == 26)
+                        if (Convert.ToInt32(roleP[i].Trim()) == (int)PurviewType.CustGradeAdd)
                         {
                             Insert = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 27)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustGradeDelete)
                         {
                             Delete = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 28)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustGradeEdit)
                         {
                             Update = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 25)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustGradeLook)
                         {
                             Look = true;
                         }

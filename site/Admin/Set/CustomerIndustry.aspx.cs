@@ -42,22 +42,22 @@ public partial class Admin_Set_CustomerIndustry : System.Web.UI.Page
                     {
                         if (arr[i] != "")
                         {
-                            if (Convert.ToInt32(arr[i].Trim()) == 61)
+                            if (Convert.ToInt32(arr[i].Trim()) == (int)PurviewType.CustIndustryAdd)
                             {
                                 //录入
                                 Insert = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 62)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustIndustryDelete)
                             {
                                 //删除
                                 Delete = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 63)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustIndustryEdit)
                             {
                                 //修改
                                 Update = true;
                             }
-                            if (Convert.ToInt32(arr[i]) ==60)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustIndustryLook)
                             {
                                 //查看
                                 Look = true;

@@ -42,22 +42,22 @@ public partial class Admin_Set_CustomerSourse : System.Web.UI.Page
                     {
                         if (arr[i] != "")
                         {
-                            if (Convert.ToInt32(arr[i].Trim()) == 14)
+                            if (Convert.ToInt32(arr[i].Trim()) == (int)PurviewType.CustSourseAdd)
                             {
                                 //录入
                                 Insert = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 15)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustSourseDelete)
                             {
                                 //删除
                                 Delete = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 16)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustSourseEidt)
                             {
                                 //修改
                                 Update = true;
                             }
-                            if (Convert.ToInt32(arr[i]) ==13)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.CustSourseLook)
                             {
                                 //查看
                                 Look = true;

@@ -31,19 +31,19 @@ public partial class Admin_Set_CustomerStage : System.Web.UI.Page
                     if (roleP[i] != "")
                     {
 
-                        if (Convert.ToInt32(roleP[i].Trim()) == 22)
+                        if (Convert.ToInt32(roleP[i].Trim()) == (int)PurviewType.CustStageAdd)
                         {
                             Insert = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 23)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustStageDelete)
                         {
                             Delete = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 24)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustStageEdit)
                         {
                             Update = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 21)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.CustStageLook)
                         {
                             Look = true;
                         }

@@ -41,22 +41,22 @@ public partial class Admin_Set_Department : System.Web.UI.Page
                     {
                         if (arr[i] != "")
                         {
-                            if (Convert.ToInt32(arr[i].Trim()) == 2)
+                            if (Convert.ToInt32(arr[i].Trim()) == (int)PurviewType.DepartAdd)
                             {
                                 //录入
                                 Insert = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 3)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.DepartDelete)
                             {
                                 //删除
                                 Delete = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 4)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.DepartEdit)
                             {
                                 //修改
                                 Update = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 1)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.DepartLook)
                             {
                                 //查看
                                 Look = true;

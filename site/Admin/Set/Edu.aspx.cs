@@ -30,19 +30,19 @@ public partial class Admin_Set_Edu : System.Web.UI.Page
                 {
                     if (array[i] != "")
                     {
-                        if (Convert.ToInt32(array[i].Trim()) == 10)
+                        if (Convert.ToInt32(array[i].Trim()) == (int)PurviewType.EmpEduAdd)
                         {
                             Insert = true;
                         }
-                        if (Convert.ToInt32(array[i]) == 11)
+                        if (Convert.ToInt32(array[i]) == (int)PurviewType.EmpEduDelete)
                         {
                             Delete = true;
                         }
-                        if (Convert.ToInt32(array[i]) == 12)
+                        if (Convert.ToInt32(array[i]) == (int)PurviewType.EmpEduEdit)
                         {
                             Update = true;
                         }
-                        if (Convert.ToInt32(array[i]) == 9)
+                        if (Convert.ToInt32(array[i]) == (int)PurviewType.EmpEduLook)
                         {
                             Look = true;
                         }

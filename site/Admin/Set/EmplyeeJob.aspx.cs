@@ -30,19 +30,19 @@ public partial class Admin_Set_EmplyeeJob : System.Web.UI.Page
                 {
                     if (array[i] != "")
                     {
-                        if (Convert.ToInt32(array[i].Trim()) == 6)
+                        if (Convert.ToInt32(array[i].Trim()) == (int)PurviewType.EmpJobAdd)
                         {
                             Insert = true;
                         }
-                        if (Convert.ToInt32(array[i]) == 7)
+                        if (Convert.ToInt32(array[i]) == (int)PurviewType.EmpJobDelete)
                         {
                             Delete = true;
                         }
-                        if (Convert.ToInt32(array[i]) == 8)
+                        if (Convert.ToInt32(array[i]) == (int)PurviewType.EmpJobEdit)
                         {
                             Update = true;
                         }
-                        if (Convert.ToInt32(array[i]) == 5)
+                        if (Convert.ToInt32(array[i]) == (int)PurviewType.EmpJobLook)
                         {
                             Look = true;
                         }

@@ -42,22 +42,22 @@ public partial class Admin_Set_ProductClass : System.Web.UI.Page
                     {
                         if (arr[i] != "")
                         {
-                            if (Convert.ToInt32(arr[i].Trim()) == 65)
+                            if (Convert.ToInt32(arr[i].Trim()) == (int)PurviewType.PruductAdd)
                             {
                                 //录入
                                 Insert = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 66)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.PruductDelete)
                             {
                                 //删除
                                 Delete = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 67)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.PruductEdit)
                             {
                                 //修改
                                 Update = true;
                             }
-                            if (Convert.ToInt32(arr[i]) == 64)
+                            if (Convert.ToInt32(arr[i]) == (int)PurviewType.PruductLook)
                             {
                                 //查看
                                 Look = true;

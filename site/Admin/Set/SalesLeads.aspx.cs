@@ -31,19 +31,19 @@ public partial class Admin_Set_SalesLeads : System.Web.UI.Page
                     if (roleP[i] != "")
                     {
 
-                        if (Convert.ToInt32(roleP[i].Trim()) == 30)
+                        if (Convert.ToInt32(roleP[i].Trim()) == (int)PurviewType.SalesLeadsAdd)
                         {
                             Insert = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 31)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.SalesLeadsDelete)
                         {
                             Delete = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 32)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.SalesLeadsEdit)
                         {
                             Update = true;
                         }
-                        if (Convert.ToInt32(roleP[i]) == 29)
+                        if (Convert.ToInt32(roleP[i]) == (int)PurviewType.SalesLeadsLook)
                         {
                             Look = true;
                         }
