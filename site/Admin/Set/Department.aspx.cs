@@ -28,7 +28,7 @@ public partial class Admin_Set_Department : System.Web.UI.Page
             HttpCookie userN = Request.Cookies["@UserName"];
             ViewState["@UserName"] = userN.Value;
             Role role = new Role();
-            object isPs = role.UserPurview((userN.Value));
+            object isPs = role.UserPurview(userN.Value);
 
             if (isPs != null && isPs.ToString() != "")
             {
