@@ -165,7 +165,7 @@ public partial class Admin_Set_CustomerClass : System.Web.UI.Page
             Response.Redirect("~/NotPs.aspx", true);
         }
 
-        CustomerClass order = new CustomerClass();
+        CustomerClass d = new CustomerClass();
 
         string type = txtEditType.Text.Trim();
         if (type == "")
@@ -176,7 +176,7 @@ public partial class Admin_Set_CustomerClass : System.Web.UI.Page
         string id = hfCurrentID.Value;
 
         //执行编辑更新
-        bool isDone = order.Update(type, id);
+        bool isDone = d.Update(type, id);
         if (isDone)
         {
             Oper.Reload(this.Page);

@@ -161,7 +161,7 @@ public partial class Admin_Set_CustomerIndustry : System.Web.UI.Page
             Response.Redirect("~/NotPs.aspx", true);
         }
 
-        CustomerIndustry order = new CustomerIndustry();
+        CustomerIndustry d = new CustomerIndustry();
 
         string type = txtEditType.Text.Trim();
         if (type == "")
@@ -172,7 +172,7 @@ public partial class Admin_Set_CustomerIndustry : System.Web.UI.Page
         string id = hfCurrentID.Value;
 
         //执行编辑更新
-        bool isDone = order.Update(type, id);
+        bool isDone = d.Update(type, id);
         if (isDone)
         {
             Oper.Reload(this.Page);

@@ -159,7 +159,7 @@ public partial class Admin_Set_CustomerSourse : System.Web.UI.Page
             Response.Redirect("~/NotPs.aspx", true);
         }
 
-        CustomerSourse order = new CustomerSourse();
+        CustomerSourse d = new CustomerSourse();
 
         string type = txtEditType.Text.Trim();
         if (type == "")
@@ -170,7 +170,7 @@ public partial class Admin_Set_CustomerSourse : System.Web.UI.Page
         string id = hfCurrentID.Value;
 
         //执行编辑更新
-        bool isDone = order.Update(type, id);
+        bool isDone = d.Update(type, id);
         if (isDone)
         {
             Oper.Reload(this.Page);

@@ -156,7 +156,7 @@ public partial class Admin_Set_Department : System.Web.UI.Page
             Response.Redirect("~/NotPs.aspx", true);
         }
 
-        Department order = new Department();
+        Department d = new Department();
 
         string type = txtEditType.Text.Trim();
         if (type == "")
@@ -167,7 +167,7 @@ public partial class Admin_Set_Department : System.Web.UI.Page
         string id = hfCurrentID.Value;
 
         //执行编辑更新
-        bool isDone = order.Update(type, id);
+        bool isDone = d.Update(type, id);
         if (isDone)
         {
             Oper.Reload(this.Page);

@@ -80,14 +80,14 @@ public partial class Admin_Set_Edu : System.Web.UI.Page
     }
     private void bindCount()//绑定条目数量
     {
-        Edu employee = new Edu();
-        PagerButtom.RecordCount = employee.SelectCount();
+        Edu edu = new Edu();
+        PagerButtom.RecordCount = edu.SelectCount();
         PagerButtom.DataBind();
     }
     private void bindView()//绑定表内数据
     {
-        Edu employee = new Edu();
-        tableView.DataSource = employee.SelectAll(PagerButtom);
+        Edu edu = new Edu();
+        tableView.DataSource = edu.SelectAll(PagerButtom);
         tableView.DataBind();
     }
     protected void btnSubmit_Click(object sender, EventArgs e)//添加信息

@@ -158,7 +158,7 @@ public partial class Admin_Set_ProductClass : System.Web.UI.Page
             Response.Redirect("~/NotPs.aspx", true);
         }
 
-        ProductClass order = new ProductClass();
+        ProductClass d = new ProductClass();
 
         string type = txtEditType.Text.Trim();
         if (type == "")
@@ -169,7 +169,7 @@ public partial class Admin_Set_ProductClass : System.Web.UI.Page
         string id = hfCurrentID.Value;
 
         //执行编辑更新
-        bool isDone = order.Update(type, id);
+        bool isDone = d.Update(type, id);
         if (isDone)
         {
             Oper.Reload(this.Page);
