@@ -46,7 +46,7 @@ public class Admin_IndentionProjectEdit : System.Web.UI.Page
                 for (int i = 0; i < str.Length; i++)
                 {
                     if (str[i] != "")
-                        if (Convert.ToInt32(str[i].Trim()) == 55)
+                        if (Convert.ToInt32(str[i].Trim()) == (int)PurviewType.IntentionsProjectEdit)
                         {
                             Update = true;
                         }

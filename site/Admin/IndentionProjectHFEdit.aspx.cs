@@ -44,7 +44,7 @@ public class Admin_IndentionProjectHFEdit : System.Web.UI.Page
                         int s = Convert.ToInt32(ps[i].Trim());
                         switch (s)
                         {
-                            case 73:    //修改客户功能 修改有意项目查看记录
+                            case (int)PurviewType.IntentionsProjectHFEidt:    //修改客户功能 修改有意项目查看记录
                                 eidt = true;
                                 break;
 

@@ -48,7 +48,7 @@ public class Admin_IntentionsProject : System.Web.UI.Page
                 for (int i = 0; i < str.Length; i++)
                 {
                     if (str[i] != "")
-                        if (Convert.ToInt32(str[i].Trim()) == 52)
+                        if (Convert.ToInt32(str[i].Trim()) == (int)PurviewType.IntentionsProjectAdd)
                         {
                             add = true;
                             break;

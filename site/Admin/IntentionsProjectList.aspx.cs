@@ -31,27 +31,27 @@ using DataOper;
                     {
                         if (str[i] != "")
                         {
-                            if (Convert.ToInt32(str[i].Trim()) == 52)
+                            if (Convert.ToInt32(str[i].Trim()) == (int)PurviewType.IntentionsProjectAdd)
                             {
                                 this.Insert = true;
                             }
-                            else if (Convert.ToInt32(str[i]) == 54)
+                            else if (Convert.ToInt32(str[i]) == (int)PurviewType.IntentionsProjectDelete)
                             {
                                 this.Delete = true;
                             }
-                            else if (Convert.ToInt32(str[i]) == 55)
+                            else if (Convert.ToInt32(str[i]) == (int)PurviewType.IntentionsProjectEdit)
                             {
                                 this.Update = true;
                             }
-                            else if (Convert.ToInt32(str[i]) == 53)
+                            else if (Convert.ToInt32(str[i]) == (int)PurviewType.IntentionsProjectLook)
                             {
                                 this.Look = true;
                             }
-                            else if (Convert.ToInt32(str[i]) == 72)
+                            else if (Convert.ToInt32(str[i]) == (int)PurviewType.IntentionsProjectHFInsert)
                             {
                                 this.hfInsert = true;
                             }
-                            else if (Convert.ToInt32(str[i]) == 73)
+                            else if (Convert.ToInt32(str[i]) == (int)PurviewType.IntentionsProjectHFEidt)
                             {
                                 this.hfEdit = true;
                             }

@@ -24,7 +24,7 @@ public partial class Admin_ProjectEdit : System.Web.UI.Page
                     if (a[i] != "")
                     {
 
-                        if (Convert.ToInt32(a[i].Trim()) == 50)
+                        if (Convert.ToInt32(a[i].Trim()) == (int)PurviewType.ProjectListEdit)
                         {
                             Edit = true;
                             break;

@@ -27,7 +27,7 @@ public partial class Admin_ProjectEditPayment : System.Web.UI.Page
                 {
                     if (arr[i] != "")
                     {
-                        if (Convert.ToInt32(arr[i].Trim()) == 70)
+                        if (Convert.ToInt32(arr[i].Trim()) == (int)PurviewType.ProjectListPaymentEdit)
                         {
                             Edit= true;
                             break;

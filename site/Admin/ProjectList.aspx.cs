@@ -34,25 +34,25 @@ public partial class Admin_ProjectList : System.Web.UI.Page
                 {
                     if (arr[i] != "")
                     {
-                        if (Convert.ToInt32(arr[i].Trim()) == 45)
+                        if (Convert.ToInt32(arr[i].Trim()) == (int)PurviewType.ProjectAdd)
                         { Insert = true; }
-                        else if (Convert.ToInt32(arr[i]) == 51)
+                        else if (Convert.ToInt32(arr[i]) == (int)PurviewType.ProjectListDelete)
                         { Delete = true; }
-                        else if (Convert.ToInt32(arr[i]) == 50)
+                        else if (Convert.ToInt32(arr[i]) == (int)PurviewType.ProjectListEdit)
                         { Update = true; }
-                        else if (Convert.ToInt32(arr[i]) == 49)
+                        else if (Convert.ToInt32(arr[i]) == (int)PurviewType.ProjectListLook)
                         {
                             Look = true; 
                         }
-                        else if (Convert.ToInt32(arr[i]) == 68)
+                        else if (Convert.ToInt32(arr[i]) == (int)PurviewType.ProjectListFunctionNew)
                         {
                             NewFunction = true;
                         }
-                        else if (Convert.ToInt32(arr[i]) == 69)
+                        else if (Convert.ToInt32(arr[i]) == (int)PurviewType.ProjectListFunctionList)
                         {
                             FunList = true;
                         }
-                        else if (Convert.ToInt32(arr[i]) == 70)
+                        else if (Convert.ToInt32(arr[i]) == (int)PurviewType.ProjectListPaymentEdit)
                         {
                             PaymentEdit = true;
                         }

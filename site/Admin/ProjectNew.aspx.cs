@@ -29,7 +29,7 @@ using System.IO;
                     {
                         if (str[i] != "")
                         {
-                            if (Convert.ToInt32(str[i].Trim()) == 45)
+                            if (Convert.ToInt32(str[i].Trim()) == (int)PurviewType.ProjectAdd)
                             {
                                 this.InsertAdd = true;
                                 break;

@@ -26,7 +26,7 @@ using DataOper;
                     {
                         if (str[i] != "")
                         {
-                            if (Convert.ToInt32(str[i].Trim()) == 47)
+                            if (Convert.ToInt32(str[i].Trim()) == (int)PurviewType.NotCompleteProjectLook)
                             {
                                 this.Look = true;
                                 break;

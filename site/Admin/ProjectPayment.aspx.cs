@@ -25,7 +25,7 @@ using DataOper;
                     {
                         if (str[i] != "")
                         {
-                            if (Convert.ToInt32(str[i].Trim()) == 46)
+                            if (Convert.ToInt32(str[i].Trim()) == (int)PurviewType.ProjectPaymentAdd)
                             {
                                 this.InsertAdd = true;
                                 break;

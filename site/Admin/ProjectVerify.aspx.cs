@@ -27,7 +27,7 @@ using DataOper;
                     {
                         if (str[i] != "")
                         {
-                            if (Convert.ToInt32(str[i].Trim()) == 48)
+                            if (Convert.ToInt32(str[i].Trim()) == (int)PurviewType.ProjectVerify)
                             {
                                 this.Verify = true;
                                 break;
