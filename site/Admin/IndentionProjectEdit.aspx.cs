@@ -80,7 +80,7 @@ public class Admin_IndentionProjectEdit : System.Web.UI.Page
                 Oper.FillDwList(oPCL.Fill(), ddlPClass, true);
                 SalesLeads oSL = new SalesLeads();
                 Oper.FillDwList(oSL.Fill(), ddlSaleLeads, true);
-                ViewState["cid"] = Request["cid"].ToString();
+                ViewState["cid"] = Request["cid"];
                 ViewState["where"] = Request["where"];
                 ViewState["pageindex"] = Request["pageindex"];
                 IntentionProject oIP = new IntentionProject();

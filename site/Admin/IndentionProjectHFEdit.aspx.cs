@@ -153,7 +153,7 @@ public class Admin_IndentionProjectHFEdit : System.Web.UI.Page
     {
         string cid = this.hfEditID.Value.Trim();
         string iDate = this.txtIDate.Text.Trim();
-        string beizhu = this.txtBeizhu.Text.Trim(); ;
+        string beizhu = this.txtBeizhu.Text.Trim();
         if (cid != "" && iDate != "")
         {
             IndentionProjectHF ef = new IndentionProjectHF();

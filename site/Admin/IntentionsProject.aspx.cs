@@ -83,7 +83,7 @@ public class Admin_IntentionsProject : System.Web.UI.Page
             Oper.FillDwList(oSL.Fill(), ddlSaleLeads, true);
             if (Request["cid"] != null && Request["where"] != null && Request["pageindex"] != null)
             {
-                ddlSelectCust.SelectedValue = Request["cid"].ToString();
+                ddlSelectCust.SelectedValue = Request["cid"];
                 ViewState["where"] = Request["where"];
                 ViewState["pageindex"] = Request["pageindex"];
                 ViewState["s"] = Request["s"];

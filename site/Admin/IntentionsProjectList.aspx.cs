@@ -86,7 +86,7 @@ using DataOper;
             {
                 if (Request["where"] != null)
                 {
-                    this.ViewState["PName"] = Request["where"].ToString();
+                    this.ViewState["PName"] = Request["where"];
                 }
                 else
                 {

@@ -57,7 +57,7 @@ public partial class Admin_ProjectEdit : System.Web.UI.Page
             ViewState["pageindex"] = Request["pageindex"];
             ViewState["cid"] = Request["cid"];
             btnback.Visible = true;
-            DataRow row = new Project().SelectUpdate(Request["cid"].ToString());
+            DataRow row = new Project().SelectUpdate(Request["cid"]);
             if (row != null)
             {
                 bindView(row);
@@ -115,7 +115,7 @@ public partial class Admin_ProjectEdit : System.Web.UI.Page
 
 
         ProjectProgrammer prjPro=new ProjectProgrammer();
-        ProjectSales prjsales = new ProjectSales();;
+        ProjectSales prjsales = new ProjectSales();
 
         string strSelectSales = hfSelectSales.Value.Trim();
         string strSelectProgrammes = hfSelectProgrammes.Value.Trim();

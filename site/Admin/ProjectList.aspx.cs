@@ -85,7 +85,7 @@ public partial class Admin_ProjectList : System.Web.UI.Page
         {
             ViewState["VerifyComplete"] = cbComplete.Checked ? "1" : "0";
             if (Request["where"] != null)
-            { ViewState["PName"] = Request["where"].ToString(); }
+            { ViewState["PName"] = Request["where"]; }
             else
             { ViewState["PName"] = ""; }
 

@@ -78,7 +78,7 @@ using System.IO;
 
                 if (Request["cid"] != null)
                 {
-                    this.ddlSelectCust.SelectedValue = Request["cid"].ToString();
+                    this.ddlSelectCust.SelectedValue = Request["cid"];
                 }
             }
         }
@@ -125,7 +125,7 @@ using System.IO;
                 object Remark = this.txtBeizhu.Text.Trim();
                 Project pro = new Project();
                 object pid = pro.Insert(PName, amount, cid, beginDate, endDate, PClass, LinkMan, LinkPost,
-                    others, RebateBudget, Remark, transaction); ;
+                    others, RebateBudget, Remark, transaction);
                 #endregion
 
                 #region  维护信息
