@@ -52,8 +52,8 @@ public partial class Admin_IndentionProjectHFInsert : System.Web.UI.Page
         string hfdate = txtHFDate.Text.Trim();
         string beizhu = txtBeizhu.Text.Trim();
 
-        IndentionProjectHF intand = new IndentionProjectHF();
-        return intand.Insert(ViewState["pid"], hfdate, beizhu);
+        IndentionProjectHF hf = new IndentionProjectHF();
+        return hf.Insert(ViewState["pid"], hfdate, beizhu);
     }
     protected void btnback_Click(object sender, EventArgs e)
     {

@@ -140,16 +140,16 @@ public partial class Admin_ProjectList : System.Web.UI.Page
         string all = Oper.AllSelectItem(TableView, "CBSelect", "CID", false);
         if (all != "")
         {
-            Project supp = new Project();
+            Project prj = new Project();
 
-            bool result = supp.isExistInner(all);
+            bool result = prj.isExistInner(all);
             if (result)
             {
                 Oper.MessagePop(this.Page, "该选项下存在与之关联的信息！ 无法删除！");
                 return;
             }
 
-            bool DeleteAll = supp.DeleteIn(all);
+            bool DeleteAll = prj.DeleteIn(all);
             if (DeleteAll)
             {
                 bindCount();
@@ -233,10 +233,10 @@ public partial class Admin_ProjectList : System.Web.UI.Page
         }
         else if (e.Row.RowType == DataControlRowType.Footer)
         {
-            Project reim = new Project();
-            e.Row.Cells[6].Text = "<span >总计：</span>" + Convert.ToDouble(reim.SelectSumAmount(ViewState["VerifyComplete"].ToString())).ToString("C");
-            e.Row.Cells[7].Text = "<span >总计：</span>" + Convert.ToDouble(reim.SelectSumPayment(ViewState["VerifyComplete"].ToString())).ToString("C");
-            e.Row.Cells[11].Text = "<span >总计：</span>" + Convert.ToDouble(reim.SelectSumHK(ViewState["VerifyComplete"].ToString())).ToString("C");
+            Project prj = new Project();
+            e.Row.Cells[6].Text = "<span >总计：</span>" + Convert.ToDouble(prj.SelectSumAmount(ViewState["VerifyComplete"].ToString())).ToString("C");
+            e.Row.Cells[7].Text = "<span >总计：</span>" + Convert.ToDouble(prj.SelectSumPayment(ViewState["VerifyComplete"].ToString())).ToString("C");
+            e.Row.Cells[11].Text = "<span >总计：</span>" + Convert.ToDouble(prj.SelectSumHK(ViewState["VerifyComplete"].ToString())).ToString("C");
 
         }
     }

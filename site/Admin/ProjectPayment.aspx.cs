@@ -125,8 +125,8 @@ using DataOper;
             if (amount != "")
             {
                 string PID = this.hfPaymentID.Value;
-                Payment ment = new Payment();
-                if (ment.Insert(PID, amount, Indate,beizhu))
+                Payment pm = new Payment();
+                if (pm.Insert(PID, amount, Indate,beizhu))
                 {
                     Oper.Reload(this.Page, "", "pageindex=" + this.PagerButtom.CurrentPageIndex);
                 }
