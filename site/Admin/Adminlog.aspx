@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="System25_n10Adminlog" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_Adminlog" %>
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <!DOCTYPE html>
 <html>

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using DataOper;
 
-public class System25_n10Adminlog : System.Web.UI.Page
+public class Admin_Adminlog : System.Web.UI.Page
 {
     protected HtmlHead Head1;
     protected DropDownList ddlIPNumber;
