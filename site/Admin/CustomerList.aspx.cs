@@ -34,31 +34,31 @@ public partial class Admin_CustomerList : System.Web.UI.Page
                     if (a[i] != "")
                     {
 
-                        if (Convert.ToInt32(a[i].Trim()) == 42)
+                        if (Convert.ToInt32(a[i].Trim()) == (int)PurviewType.CustListAdd)
                         {
                             Insert = true;
                         }
-                        else if (Convert.ToInt32(a[i]) == 43)
+                        else if (Convert.ToInt32(a[i]) == (int)PurviewType.CustListDelete)
                         {
                             Delete = true;
                         }
-                        else if (Convert.ToInt32(a[i]) == 44)
+                        else if (Convert.ToInt32(a[i]) == (int)PurviewType.CustListEdit)
                         {
                             Update = true;
                         }
-                        else if ((Convert.ToInt32(a[i]) == 41))
+                        else if (Convert.ToInt32(a[i]) == (int)PurviewType.CustListLook)
                         {
                             Look = true;
                         }
-                        else if (Convert.ToInt32(a[i]) == 65)
+                        else if (Convert.ToInt32(a[i]) == (int)PurviewType.PruductAdd)
                         {
                             ProjectAdd = true;
                         }
-                        else if (Convert.ToInt32(a[i]) == 52)
+                        else if (Convert.ToInt32(a[i]) == (int)PurviewType.IntentionsProjectAdd)
                         {
                             IntProjectAdd = true;
                         }
-                        else if (Convert.ToInt32(a[i]) == 71)
+                        else if (Convert.ToInt32(a[i]) == (int)PurviewType.CustMyListLook)
                         {
                             MyCustLook = true;
                         }

@@ -25,7 +25,7 @@ public partial class Admin_CustomerNew : System.Web.UI.Page
                     if (a[i] != "")
                     {
 
-                        if (Convert.ToInt32(a[i].Trim()) == 42)
+                        if (Convert.ToInt32(a[i].Trim()) == (int)PurviewType.CustListAdd)
                         {
                             add = true;
                             break;

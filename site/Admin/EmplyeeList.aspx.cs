@@ -47,16 +47,16 @@ public class Admin_EmplyeeList : System.Web.UI.Page
                         int s = Convert.ToInt32(ps[i]);
                         switch (s)
                         {
-                            case 38:    //新增人员
+                            case (int)PurviewType.EmpListAdd:    //新增人员
                                 Insert = true;
                                 break;
-                            case 39:    //删除人员
+                            case (int)PurviewType.EmpListDelete:    //删除人员
                                 Delete = true;
                                 break;
-                            case 40:   //修改人员内容
+                            case (int)PurviewType.EmpListEdit:   //修改人员内容
                                 Update = true;
                                 break;
-                            case 37:   //查看人员
+                            case (int)PurviewType.EmpListLook:   //查看人员
                                 Look = true;
                                 break;
                             default:
@@ -242,11 +242,11 @@ public class Admin_EmplyeeList : System.Web.UI.Page
     public string bingState(string state)
     {
         int s = Convert.ToInt32(state);
-        if (s == 1)
+        if (s == (int)EmployeeState.SalesMan)
         {
             return "销售人员";
         }
-        if (s == 2)
+        if (s == (int)EmployeeState.developer)
         {
             return "开发人员";
         }

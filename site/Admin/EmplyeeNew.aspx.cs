@@ -27,7 +27,7 @@ public partial class Admin_EmplyeeNew : System.Web.UI.Page
                 {
                     if (arr[i] != "")
                     {
-                        if (Convert.ToInt32(arr[i].Trim()) == 38)
+                        if (Convert.ToInt32(arr[i].Trim()) == (int)PurviewType.EmpListAdd)
                         {
                             InsertAdd = true;
                             break;
