@@ -92,7 +92,7 @@ public partial class Admin_CustomerList : System.Web.UI.Page
         {
             if (Request["where"] != null)
             {
-                columnParameter = new ColumnParameter(Request["where"].ToString());
+                columnParameter = new ColumnParameter(Request["where"]);
             }
             else
             {

@@ -65,7 +65,7 @@ public partial class Admin_CustomerNew : System.Web.UI.Page
                 ViewState["where"] = Request["where"];
                 ViewState["pageindex"] = Request["pageindex"];
                 ViewState["cid"] = Request["cid"];
-                DataRow row = new Customer().SelectUpdate(Request["cid"].ToString());
+                DataRow row = new Customer().SelectUpdate(Request["cid"]);
                 if (row != null)
                 {
                     bindRow(row);
@@ -189,11 +189,11 @@ public partial class Admin_CustomerNew : System.Web.UI.Page
                 return;
             }
         }
-        object rount = c.Insert(custName, Industry, Sourse,
+        object custID = c.Insert(custName, Industry, Sourse,
                      Grade, Class, custPhone, custUrl, custAddress, custEMail
             , custQQ, WW, IDate, LinkMan, LinkMaPhone, Sales, City,BZ);
 
-        ViewState["PriviewID"] = rount;
+        ViewState["PriviewID"] = custID;
         Oper.MessagePop(this, "已保存客户信息！");
     }
 

@@ -98,7 +98,7 @@ public class Admin_EmplyeeList : System.Web.UI.Page
         {
             if (Request["where"] != null)
             {
-                this.ViewState["where"] = ParseWhere(Request["where"].ToString());
+                this.ViewState["where"] = ParseWhere(Request["where"]);
             }
             else
             {

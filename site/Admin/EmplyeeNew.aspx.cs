@@ -70,7 +70,7 @@ public partial class Admin_EmplyeeNew : System.Web.UI.Page
                 ViewState["eid"] = Request["eid"];
 
                 btnback.Visible = true;
-                DataRow drow = new Employee().SelectUpdate(Request["eid"].ToString());
+                DataRow drow = new Employee().SelectUpdate(Request["eid"]);
                 if (drow != null)
                 {
                     bindRow(drow);
@@ -91,7 +91,7 @@ public partial class Admin_EmplyeeNew : System.Web.UI.Page
         ddlRole.Text = row["Ps"] == DBNull.Value ? "0" : row["Ps"].ToString();
         ddlJob.Text = row["job"] == DBNull.Value ? "0" : row["job"].ToString();
         ddlEdu.Text = row["edu"] == DBNull.Value ? "0" : row["edu"].ToString();
-        txtBDate.Text = row["BDate"].ToString() == "" ? "" : DateTime.Parse(row["BDate"].ToString()).ToString(("yyyy-MM-dd"));
+        txtBDate.Text = row["BDate"].ToString() == "" ? "" : DateTime.Parse(row["BDate"].ToString()).ToString("yyyy-MM-dd");
 
         txtIDNumber.Text = row["IDNumber"].ToString();
         txtHomePhone.Text = row["HomePhone"].ToString();

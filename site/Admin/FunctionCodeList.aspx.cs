@@ -79,11 +79,11 @@ public class Admin_FunctionCodeList : System.Web.UI.Page
         if (ActID != "")
         {
             //上传
-            string fileName = System.IO.Path.GetExtension(FileUpload.FileName).ToLower();
+            string extension = System.IO.Path.GetExtension(FileUpload.FileName).ToLower();
             string uploadfile = "";
             try
             {
-                uploadfile = this.ViewState["fid"].ToString() + "_" + Oper.DateTimeID() + fileName;  //文件名称
+                uploadfile = this.ViewState["fid"].ToString() + "_" + Oper.DateTimeID() + extension;  //文件名称
                 Oper.Upload(this.FileUpload,
                     new string[] { ".ZIP", ".zip", ".rar", ".RAR" },
                     100, Server.MapPath("~/ProjectCode/"),

@@ -60,8 +60,7 @@ public partial class Admin_FunctionEdit : System.Web.UI.Page
     {
         string beizhu = txtBeizhu.Text;
         string content= fckEidter.Value;
-        bool result = new FunctionDemand().Update(content,beizhu,ViewState["cid"]);
-        return result;
+        return new FunctionDemand().Update(content,beizhu,ViewState["cid"]);
     }
 
     private void back()

@@ -69,8 +69,7 @@ public class Admin_FunctionNew : System.Web.UI.Page
             {
                 content = "项目 新增功能需求";
             }
-            object o;
-            o = new FunctionDemand().Insert(this.ViewState["cid"], this.fckEidter.Value, iDate, content, st);//插入需求备注
+            object o = new FunctionDemand().Insert(this.ViewState["cid"], this.fckEidter.Value, iDate, content, st);//插入需求备注
             //文件
             FunctionAccessory fa = new FunctionAccessory();
             //保存文件

@@ -30,7 +30,7 @@ public class Admin_FuntionLook : System.Web.UI.Page
                 this.btnback.Visible = true;
 
                 FunctionDemand fd = new FunctionDemand();
-                DataRow row = fd.SelectRow(Request["cid"].ToString());
+                DataRow row = fd.SelectRow(Request["cid"]);
                 if (row != null)
                 {
                     bindRow(row);
