@@ -27,7 +27,7 @@ namespace DataOper
         /// <param name="message"></param>
         public static void MessagePop(System.Web.UI.Page page, string message)
         {
-            page.ClientScript.RegisterStartupScript(page.GetType(), "a", "alert('" + message.ToString() + "');", true);
+            page.ClientScript.RegisterStartupScript(page.GetType(), "a", "alert('" + message + "');", true);
         }
 
 
@@ -140,8 +140,8 @@ namespace DataOper
         {
             DataView dv = data.DefaultView;
 
-            ddlist.DataValueField = dv.Table.Columns[0].Caption.ToString();
-            ddlist.DataTextField = dv.Table.Columns[1].Caption.ToString();
+            ddlist.DataValueField = dv.Table.Columns[0].Caption;
+            ddlist.DataTextField = dv.Table.Columns[1].Caption;
             ddlist.DataSource = dv;
             ddlist.DataBind();
             if (isInsertSelect)
@@ -302,8 +302,7 @@ namespace DataOper
         /// <returns>密文</returns>
         public static string MD5(string Password)
         {
-            string cryptedPassword = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(Password, "MD5");
-            return cryptedPassword;
+            return System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(Password, "MD5");
         }
 
         /// <summary>
@@ -466,8 +465,8 @@ namespace DataOper
                 comm.Connection = conn;
                 comm.CommandText = InsertSql;
                 comm.CommandType = CommandType.Text;
-                int isBoolen = comm.ExecuteNonQuery();
-                if (isBoolen > 0)
+                int result = comm.ExecuteNonQuery();
+                if (result > 0)
                 {
                     return true;
                 }
@@ -478,7 +477,7 @@ namespace DataOper
 
         public static bool Push(string OperLog, string Username, string PIDate)
         {
-            return Push(OperLog, Username, PIDate, System.Web.HttpContext.Current.Request.UserHostAddress.ToString());
+            return Push(OperLog, Username, PIDate, System.Web.HttpContext.Current.Request.UserHostAddress);
 
         }
 
