@@ -16,7 +16,7 @@ namespace DataOper
             // The trailing SCOPE_IDENTITY() returns the new CID from this same scope, so identity
             // values created by triggers are not picked up. It comes back as a numeric value, not
             // an int.
-            string UpdateSQL = " INSERT INTO [J1_Customer] ([CustName],[CustIndustry],[CustSourse],[CustGrade],[CustClass], [CustPhone], [CustUrl], [CustAddress], [CustEMAIL], [CustQQ],[CustWW],[IDate],[LinkMan],[LinkManPhone],[Sales],[City], [BZ]) VALUES (@CustName,@CustIndustry,@CustSourse,@CustGrade,@CustClass, @CustPhone, @CustUrl, @CustAddress, @CustEMAIL, @CustQQ,@CustWW,@IDate,@LinkMan,@LinkManPhone,@Sales,@City, @BZ)  SELECT SCOPE_IDENTITY() as ID;";
+            string InsertSQL = " INSERT INTO [J1_Customer] ([CustName],[CustIndustry],[CustSourse],[CustGrade],[CustClass], [CustPhone], [CustUrl], [CustAddress], [CustEMAIL], [CustQQ],[CustWW],[IDate],[LinkMan],[LinkManPhone],[Sales],[City], [BZ]) VALUES (@CustName,@CustIndustry,@CustSourse,@CustGrade,@CustClass, @CustPhone, @CustUrl, @CustAddress, @CustEMAIL, @CustQQ,@CustWW,@IDate,@LinkMan,@LinkManPhone,@Sales,@City, @BZ)  SELECT SCOPE_IDENTITY() as ID;";
             SqlParameter CustName1 = new SqlParameter("@CustName", SqlDbType.NVarChar); CustName1.Value = CustName;
             SqlParameter CustSourse1 = new SqlParameter("@CustSourse", SqlDbType.Int); CustSourse1.Value = CustSourse;
             SqlParameter CustIndustry1 = new SqlParameter("@CustIndustry", SqlDbType.Int); CustIndustry1.Value = CustIndustry;
@@ -37,7 +37,7 @@ namespace DataOper
             SqlParameter city1 = new SqlParameter("@City", SqlDbType.NVarChar); city1.Value = city;
            // Parameters are bound by name, so the order of this argument list need not match the
            // column order in the SQL.
-           object o= SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, UpdateSQL,CustName1,CustIndustry1,CustSourse1,
+           object o= SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, InsertSQL,CustName1,CustIndustry1,CustSourse1,
                CustClass1,CustGrade1,CustPhone1, CustUrl1, CustAddress1, CustEMAIL1, CustQQ1,CustWW1,IDate1,LinkMan1,linkManPhone1,sales1,city1, BZ1);
            // The log entry is written only when the insert did not throw.
            AdminLog.Push("客户信息 -录入客户信息");
@@ -173,7 +173,7 @@ namespace DataOper
 
             // Runs inside the caller's transaction and writes no log entry. Commit or rollback is
             // left to the caller.
-            string UpdateSQL = " INSERT INTO [J1_Customer] ([CustName], [CustPhone], [CustUrl], [CustAddress], [CustEMAIL], [CustQQ], [BZ]) VALUES (@CustName, @CustPhone, @CustUrl, @CustAddress, @CustEMAIL, @CustQQ, @BZ) SELECT SCOPE_IDENTITY() as ID;";
+            string InsertSQL = " INSERT INTO [J1_Customer] ([CustName], [CustPhone], [CustUrl], [CustAddress], [CustEMAIL], [CustQQ], [BZ]) VALUES (@CustName, @CustPhone, @CustUrl, @CustAddress, @CustEMAIL, @CustQQ, @BZ) SELECT SCOPE_IDENTITY() as ID;";
             SqlParameter CustName1 = new SqlParameter("@CustName", SqlDbType.NVarChar); CustName1.Value = CustName;
             SqlParameter CustPhone1 = new SqlParameter("@CustPhone", SqlDbType.NVarChar); CustPhone1.Value = CustPhone;
             SqlParameter CustUrl1 = new SqlParameter("@CustUrl", SqlDbType.NVarChar); CustUrl1.Value = CustUrl;
@@ -181,9 +181,7 @@ namespace DataOper
             SqlParameter CustEMAIL1 = new SqlParameter("@CustEMAIL", SqlDbType.NVarChar); CustEMAIL1.Value = CustEMAIL;
             SqlParameter CustQQ1 = new SqlParameter("@CustQQ", SqlDbType.NVarChar); CustQQ1.Value = CustQQ;
             SqlParameter BZ1 = new SqlParameter("@BZ", SqlDbType.NVarChar); BZ1.Value = BZ;
-            object o = SqlHelper.ExecuteScalar(tran, CommandType.Text, UpdateSQL, CustName1, CustPhone1, CustUrl1, CustAddress1, CustEMAIL1, CustQQ1, BZ1);
-         
-            return o;         
+            return SqlHelper.ExecuteScalar(tran, CommandType.Text, InsertSQL, CustName1, CustPhone1, CustUrl1, CustAddress1, CustEMAIL1, CustQQ1, BZ1);
         }
 
         //根据查询的列名或者客户名，自动补全
@@ -213,8 +211,7 @@ namespace DataOper
             
             }
             
-            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, sql, keyword);
-            return dt;
+            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, sql, keyword);
 
 
         }

@@ -244,23 +244,23 @@ namespace DataOper
        /// <summary>
        /// 批量删除项目信息
        /// </summary>
-       /// <param name="dis">ID列表</param>
+       /// <param name="idList">ID列表</param>
        /// <returns>布尔值</returns>
-        public bool DeleteIn(string dis)
+        public bool DeleteIn(string idList)
         {
             // The id list is formatted into the SQL text rather than passed as a parameter,
             // because an IN list cannot be a single parameter. ToIdList lets only parsed integers
             // through.
-            string selectstr = "DELETE FROM [J1_Project] WHERE [CID] in({0})";
+            string deleteSql = "DELETE FROM [J1_Project] WHERE [CID] in({0})";
 
-            string ids = ToIdList(dis);
-            // If nothing in dis parses as an integer, this returns false before running anything,
+            string ids = ToIdList(idList);
+            // If nothing in idList parses as an integer, this returns false before running anything,
             // because "in()" with an empty list is a SQL syntax error.
             if (ids.Length == 0)
             {
                 return false;
             }
-            int result = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(selectstr, ids));
+            int result = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(deleteSql, ids));
             if (result > 0)
             {
                 AdminLog.Push("项目信息 -删除项目信息");
