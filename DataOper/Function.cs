@@ -13,20 +13,20 @@ namespace DataOper
         public object Insert(object PID, object Content, object IDate, object Beizhu, SqlTransaction tran)
         {
             string strSql = "INSERT INTO [J1_FunctionDemand] ([PID],[Content],[IDate],[Beizhu]) VALUES (@PID,@Content,@IDate,@Beizhu) SELECT SCOPE_IDENTITY() as ID;";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            SqlParameter content = new SqlParameter("@Content", SqlDbType.NVarChar); content.Value = Content;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            return SqlHelper.ExecuteScalar(tran, CommandType.Text, strSql, pid, content, date, bz);
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            SqlParameter contentParameter = new SqlParameter("@Content", SqlDbType.NVarChar); contentParameter.Value = Content;
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            return SqlHelper.ExecuteScalar(tran, CommandType.Text, strSql, pidParameter, contentParameter, dateParameter, beizhuParameter);
         }
 
         public bool Update(object Content, object Beizhu, object CID)
         {
             string strSql = "UPDATE [J1_FunctionDemand] SET [Content]=@Content,[Beizhu]=@Beizhu WHERE [CID]=@CID";
-            SqlParameter content = new SqlParameter("@Content", SqlDbType.NVarChar); content.Value = Content;
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, content, bz, cid) > 0)
+            SqlParameter contentParameter = new SqlParameter("@Content", SqlDbType.NVarChar); contentParameter.Value = Content;
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, contentParameter, beizhuParameter, cidParameter) > 0)
             {
                 AdminLog.Push("项目信息 -编辑功能需求");
                 return true;
@@ -38,8 +38,8 @@ namespace DataOper
         public DataRow SelectRow(object CID)
         {
             string strSql = "Select [CID],[PID],[Content],[IDate],[Beizhu],[Complete] From [J1_FunctionDemand] where [CID]=@CID";
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cid);
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cidParameter);
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
         }
 
@@ -49,8 +49,8 @@ namespace DataOper
             string strSql = "Select FD.[CID],FD.[PID],FD.[Beizhu],FD.[IDate],FD.[Complete],"
                 + "isnull((Select Progress From J1_FunctionProgress where CID = (Select max(CID) From J1_FunctionProgress where FID = FD.CID)),0) as Progress"
                 + " From [J1_FunctionDemand] as FD where FD.[PID]=@PID Order by FD.[CID]";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, pid);
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, pidParameter);
         }
     }
 
@@ -63,18 +63,18 @@ namespace DataOper
         public bool Insert(object FID, object FileName, object SaveFileName, SqlTransaction tran)
         {
             string strSql = "INSERT INTO [J1_FunctionAccessory] ([FID],[FileName],[SaveFileName]) VALUES (@FID,@FileName,@SaveFileName)";
-            SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
-            SqlParameter name = new SqlParameter("@FileName", SqlDbType.NVarChar); name.Value = FileName;
-            SqlParameter save = new SqlParameter("@SaveFileName", SqlDbType.NVarChar); save.Value = SaveFileName;
-            return SqlHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, fid, name, save) > 0;
+            SqlParameter fidParameter = new SqlParameter("@FID", SqlDbType.Int); fidParameter.Value = FID;
+            SqlParameter fileNameParameter = new SqlParameter("@FileName", SqlDbType.NVarChar); fileNameParameter.Value = FileName;
+            SqlParameter saveFileNameParameter = new SqlParameter("@SaveFileName", SqlDbType.NVarChar); saveFileNameParameter.Value = SaveFileName;
+            return SqlHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, fidParameter, fileNameParameter, saveFileNameParameter) > 0;
         }
 
         //需求的附件
         public DataTable SelectDemandAccessory(object FID)
         {
             string strSql = "Select [CID],[FID],[FileName],[SaveFileName] From [J1_FunctionAccessory] where [FID]=@FID Order by [CID]";
-            SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
-            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, fid);
+            SqlParameter fidParameter = new SqlParameter("@FID", SqlDbType.Int); fidParameter.Value = FID;
+            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, fidParameter);
         }
     }
 
@@ -86,11 +86,11 @@ namespace DataOper
         public bool Insert(object FID, object FileName, object Beizhu, object IDate)
         {
             string strSql = "INSERT INTO [J1_FunctionCode] ([FID],[FileName],[Beizhu],[IDate]) VALUES (@FID,@FileName,@Beizhu,@IDate)";
-            SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
-            SqlParameter name = new SqlParameter("@FileName", SqlDbType.NVarChar); name.Value = FileName;
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fid, name, bz, date) > 0)
+            SqlParameter fidParameter = new SqlParameter("@FID", SqlDbType.Int); fidParameter.Value = FID;
+            SqlParameter fileNameParameter = new SqlParameter("@FileName", SqlDbType.NVarChar); fileNameParameter.Value = FileName;
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fidParameter, fileNameParameter, beizhuParameter, dateParameter) > 0)
             {
                 AdminLog.Push("项目开发 -上传代码");
                 return true;
@@ -102,10 +102,10 @@ namespace DataOper
         public bool UpdateFile(object FileName, object CID)
         {
             string strSql = "UPDATE [J1_FunctionCode] SET [FileName]=@FileName,[IDate]=@IDate WHERE [CID]=@CID";
-            SqlParameter name = new SqlParameter("@FileName", SqlDbType.NVarChar); name.Value = FileName;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = DateTime.Now;
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, name, date, cid) > 0)
+            SqlParameter fileNameParameter = new SqlParameter("@FileName", SqlDbType.NVarChar); fileNameParameter.Value = FileName;
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = DateTime.Now;
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fileNameParameter, dateParameter, cidParameter) > 0)
             {
                 AdminLog.Push("项目信息 -替换代码文件");
                 return true;
@@ -116,8 +116,8 @@ namespace DataOper
         public DataTable SelectFunctionCode(object FID)
         {
             string strSql = "Select [CID],[FID],[FileName],[Beizhu],[IDate] From [J1_FunctionCode] where [FID]=@FID Order by [CID] desc";
-            SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
-            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, fid);
+            SqlParameter fidParameter = new SqlParameter("@FID", SqlDbType.Int); fidParameter.Value = FID;
+            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, fidParameter);
         }
 
         public bool DeleteIn(string ids)
@@ -141,17 +141,17 @@ namespace DataOper
         public bool Insert(object FID, object IDate, int Progress)
         {
             string strSql = "INSERT INTO [J1_FunctionProgress] ([FID],[IDate],[Progress]) VALUES (@FID,@IDate,@Progress)";
-            SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
-            SqlParameter progress = new SqlParameter("@Progress", SqlDbType.Int); progress.Value = Progress;
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fid, date, progress) == 0)
+            SqlParameter fidParameter = new SqlParameter("@FID", SqlDbType.Int); fidParameter.Value = FID;
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter progressParameter = new SqlParameter("@Progress", SqlDbType.Int); progressParameter.Value = Progress;
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fidParameter, dateParameter, progressParameter) == 0)
             {
                 return false;
             }
             if (Progress >= 100)
             {
-                SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = FID;
-                SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, "UPDATE [J1_FunctionDemand] SET [Complete]=1 WHERE [CID]=@CID", cid);
+                SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = FID;
+                SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, "UPDATE [J1_FunctionDemand] SET [Complete]=1 WHERE [CID]=@CID", cidParameter);
             }
             AdminLog.Push("项目开发 -录入开发进度");
             return true;
@@ -160,8 +160,8 @@ namespace DataOper
         public DataTable SelectFunctionProgress(object FID)
         {
             string strSql = "Select [CID],[FID],[IDate],[Progress] From [J1_FunctionProgress] where [FID]=@FID Order by [CID] desc";
-            SqlParameter fid = new SqlParameter("@FID", SqlDbType.Int); fid.Value = FID;
-            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, fid);
+            SqlParameter fidParameter = new SqlParameter("@FID", SqlDbType.Int); fidParameter.Value = FID;
+            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, fidParameter);
         }
     }
 }

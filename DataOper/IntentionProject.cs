@@ -26,8 +26,8 @@ namespace DataOper
             string strSql = "UPDATE [J1_IntentionProject] SET [PName]=@PName,[ICustID]=isnull(@ICustID,[ICustID]),[PClass]=@PClass,[budgetAmount]=@budgetAmount,"
                 + "[LinkMan]=@LinkMan,[LinkPost]=@LinkPost,[Others]=@Others,[SalesLeads]=@SalesLeads,[Beizhu]=@Beizhu WHERE [CID]=@CID";
             List<SqlParameter> list = new List<SqlParameter>(Parameters(PName, ICustID, PClass, budgetAmount, LinkMan, LinkPost, Others, SalesLeads, Beizhu));
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            list.Add(cid);
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            list.Add(cidParameter);
             int i = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, list.ToArray());
             if (i > 0)
             {
@@ -39,24 +39,24 @@ namespace DataOper
 
         private static SqlParameter[] Parameters(object PName, object ICustID, object PClass, object budgetAmount, object LinkMan, object LinkPost, object Others, object SalesLeads, object Beizhu)
         {
-            SqlParameter p1 = new SqlParameter("@PName", SqlDbType.NVarChar); p1.Value = PName;
-            SqlParameter p2 = new SqlParameter("@ICustID", SqlDbType.Int); p2.Value = IdHelper.EmptyToNull(ICustID);
-            SqlParameter p3 = new SqlParameter("@PClass", SqlDbType.Int); p3.Value = IdHelper.EmptyToNull(PClass);
-            SqlParameter p4 = new SqlParameter("@budgetAmount", SqlDbType.Decimal); p4.Value = IdHelper.EmptyToNull(budgetAmount);
-            SqlParameter p5 = new SqlParameter("@LinkMan", SqlDbType.NVarChar); p5.Value = LinkMan;
-            SqlParameter p6 = new SqlParameter("@LinkPost", SqlDbType.NVarChar); p6.Value = LinkPost;
-            SqlParameter p7 = new SqlParameter("@Others", SqlDbType.NVarChar); p7.Value = Others;
-            SqlParameter p8 = new SqlParameter("@SalesLeads", SqlDbType.Int); p8.Value = IdHelper.EmptyToNull(SalesLeads);
-            SqlParameter p9 = new SqlParameter("@Beizhu", SqlDbType.NVarChar); p9.Value = Beizhu;
-            return new SqlParameter[] { p1, p2, p3, p4, p5, p6, p7, p8, p9 };
+            SqlParameter PNameParameter = new SqlParameter("@PName", SqlDbType.NVarChar); PNameParameter.Value = PName;
+            SqlParameter ICustIDParameter = new SqlParameter("@ICustID", SqlDbType.Int); ICustIDParameter.Value = IdHelper.EmptyToNull(ICustID);
+            SqlParameter PClassParameter = new SqlParameter("@PClass", SqlDbType.Int); PClassParameter.Value = IdHelper.EmptyToNull(PClass);
+            SqlParameter budgetAmountParameter = new SqlParameter("@budgetAmount", SqlDbType.Decimal); budgetAmountParameter.Value = IdHelper.EmptyToNull(budgetAmount);
+            SqlParameter LinkManParameter = new SqlParameter("@LinkMan", SqlDbType.NVarChar); LinkManParameter.Value = LinkMan;
+            SqlParameter LinkPostParameter = new SqlParameter("@LinkPost", SqlDbType.NVarChar); LinkPostParameter.Value = LinkPost;
+            SqlParameter OthersParameter = new SqlParameter("@Others", SqlDbType.NVarChar); OthersParameter.Value = Others;
+            SqlParameter SalesLeadsParameter = new SqlParameter("@SalesLeads", SqlDbType.Int); SalesLeadsParameter.Value = IdHelper.EmptyToNull(SalesLeads);
+            SqlParameter BeizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); BeizhuParameter.Value = Beizhu;
+            return new SqlParameter[] { PNameParameter, ICustIDParameter, PClassParameter, budgetAmountParameter, LinkManParameter, LinkPostParameter, OthersParameter, SalesLeadsParameter, BeizhuParameter };
         }
 
         //查询要修改的数据
         public DataRow SelectUpdate(object CID)
         {
             string strSql = "Select [CID],[PName],[ICustID],[PClass],[budgetAmount],[LinkMan],[LinkPost],[Others],[SalesLeads],[Beizhu] From [J1_IntentionProject] where [CID]=@CID";
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cid);
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cidParameter);
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
         }
 
@@ -75,8 +75,8 @@ namespace DataOper
             if (!string.IsNullOrEmpty(PName))
             {
                 strSql += " where P.PName like @Name Order by P.[CID] desc";
-                SqlParameter name = new SqlParameter("@Name", SqlDbType.NVarChar); name.Value = "%" + PName + "%";
-                return SqlHelper.PageData(SqlHelper.conn, CommandType.Text, strSql, pager, name);
+                SqlParameter nameParameter = new SqlParameter("@Name", SqlDbType.NVarChar); nameParameter.Value = "%" + PName + "%";
+                return SqlHelper.PageData(SqlHelper.conn, CommandType.Text, strSql, pager, nameParameter);
             }
             return SqlHelper.PageData(SqlHelper.conn, CommandType.Text, strSql + " Order by P.[CID] desc", pager);
         }
@@ -87,8 +87,8 @@ namespace DataOper
             if (!string.IsNullOrEmpty(PName))
             {
                 strSql += " where PName like @Name";
-                SqlParameter name = new SqlParameter("@Name", SqlDbType.NVarChar); name.Value = "%" + PName + "%";
-                return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql, name));
+                SqlParameter nameParameter = new SqlParameter("@Name", SqlDbType.NVarChar); nameParameter.Value = "%" + PName + "%";
+                return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql, nameParameter));
             }
             return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql));
         }
@@ -125,14 +125,14 @@ namespace DataOper
             string strSql = "Select HF.[CID],P.[PName],HF.[IDate],HF.[Beizhu] From J1_IntentionProject as P inner join J1_IntentionProjectHF as HF on P.CID = HF.PID"
                 + " where HF.IDate >= @FromDate And HF.IDate < @ToDate";
             List<SqlParameter> list = new List<SqlParameter>();
-            SqlParameter from = new SqlParameter("@FromDate", SqlDbType.DateTime); from.Value = DateTime.Today.AddDays(-6);
-            SqlParameter to = new SqlParameter("@ToDate", SqlDbType.DateTime); to.Value = DateTime.Today.AddDays(4);
-            list.Add(from); list.Add(to);
+            SqlParameter fromParameter = new SqlParameter("@FromDate", SqlDbType.DateTime); fromParameter.Value = DateTime.Today.AddDays(-6);
+            SqlParameter toParameter = new SqlParameter("@ToDate", SqlDbType.DateTime); toParameter.Value = DateTime.Today.AddDays(4);
+            list.Add(fromParameter); list.Add(toParameter);
             if (user != null)
             {
                 strSql += " And P.ICustID in(Select CID From J1_Customer where Sales=@EID)";
-                SqlParameter eid = new SqlParameter("@EID", SqlDbType.Int); eid.Value = user;
-                list.Add(eid);
+                SqlParameter eidParameter = new SqlParameter("@EID", SqlDbType.Int); eidParameter.Value = user;
+                list.Add(eidParameter);
             }
             string ids = IdHelper.CleanIdList(NotAlert);
             if (ids.Length > 0)
@@ -151,10 +151,10 @@ namespace DataOper
         public bool Insert(object PID, object IDate, object Beizhu)
         {
             string strSql = "INSERT INTO [J1_IntentionProjectHF] ([PID],[IDate],[Beizhu]) VALUES (@PID,@IDate,@Beizhu)";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, pid, date, bz) > 0)
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, pidParameter, dateParameter, beizhuParameter) > 0)
             {
                 AdminLog.Push("意向项目 -录入回访记录");
                 return true;
@@ -165,10 +165,10 @@ namespace DataOper
         public bool Update(object IDate, object Beizhu, object CID)
         {
             string strSql = "UPDATE [J1_IntentionProjectHF] SET [IDate]=@IDate,[Beizhu]=@Beizhu WHERE [CID]=@CID";
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, date, bz, cid) > 0)
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, dateParameter, beizhuParameter, cidParameter) > 0)
             {
                 AdminLog.Push("意向项目 -编辑回访记录");
                 return true;
@@ -180,16 +180,16 @@ namespace DataOper
         public DataTable SelectAll(object PID)
         {
             string strSql = "Select [CID],[PID],[IDate],[Beizhu] From [J1_IntentionProjectHF] where [PID]=@PID Order by [IDate] desc";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, pid);
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, pidParameter);
         }
 
         //一条回访记录及其项目名称
         public DataRow SelectItem(object CID)
         {
             string strSql = "Select HF.[CID],HF.[PID],P.[PName],HF.[IDate],HF.[Beizhu] From J1_IntentionProjectHF as HF inner join J1_IntentionProject as P on HF.PID = P.CID where HF.[CID]=@CID";
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cid);
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cidParameter);
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
         }
 
@@ -214,10 +214,10 @@ namespace DataOper
 
         private static SqlParameter[] Parameters(object PID, object orderSupervisor, object Beizhu)
         {
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            SqlParameter os = new SqlParameter("@OrderSupervisor", SqlDbType.NVarChar); os.Value = orderSupervisor;
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            return new SqlParameter[] { pid, os, bz };
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            SqlParameter supervisorParameter = new SqlParameter("@OrderSupervisor", SqlDbType.NVarChar); supervisorParameter.Value = orderSupervisor;
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            return new SqlParameter[] { pidParameter, supervisorParameter, beizhuParameter };
         }
 
         public bool Insert(object PID, object orderSupervisor, object Beizhu)
@@ -239,10 +239,10 @@ namespace DataOper
         public bool Update(object orderSupervisor, object Beizhu, object CID)
         {
             string strSql = "UPDATE [J1_OrderSupervisor] SET [OrderSupervisor]=@OrderSupervisor,[Beizhu]=@Beizhu WHERE [CID]=@CID";
-            SqlParameter os = new SqlParameter("@OrderSupervisor", SqlDbType.NVarChar); os.Value = orderSupervisor;
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, os, bz, cid) > 0)
+            SqlParameter supervisorParameter = new SqlParameter("@OrderSupervisor", SqlDbType.NVarChar); supervisorParameter.Value = orderSupervisor;
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, supervisorParameter, beizhuParameter, cidParameter) > 0)
             {
                 AdminLog.Push("意向项目 -编辑跟单信息");
                 return true;
@@ -253,15 +253,15 @@ namespace DataOper
         public DataTable SelectAll(AspNetPager pager, object PID)
         {
             string strSql = "Select [CID],[PID],[OrderSupervisor],[Beizhu] From [J1_OrderSupervisor] where [PID]=@PID Order by [CID] desc";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            return SqlHelper.PageData(SqlHelper.conn, CommandType.Text, strSql, pager, pid);
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            return SqlHelper.PageData(SqlHelper.conn, CommandType.Text, strSql, pager, pidParameter);
         }
 
         public int SelectCount(object PID)
         {
             string strSql = "Select Count(*) From [J1_OrderSupervisor] where [PID]=@PID";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql, pid));
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql, pidParameter));
         }
 
         public bool DeleteIn(string ids)

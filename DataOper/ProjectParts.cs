@@ -14,11 +14,11 @@ namespace DataOper
 
         private static SqlParameter[] Parameters(object PID, object payment, object IDate, object Beizhu)
         {
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            SqlParameter pay = new SqlParameter("@Payment", SqlDbType.Decimal); pay.Value = IdHelper.EmptyToNull(payment);
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            return new SqlParameter[] { pid, pay, date, bz };
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            SqlParameter paymentParameter = new SqlParameter("@Payment", SqlDbType.Decimal); paymentParameter.Value = IdHelper.EmptyToNull(payment);
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            return new SqlParameter[] { pidParameter, paymentParameter, dateParameter, beizhuParameter };
         }
 
         //录入一笔收款（日期为空时取今天）
@@ -41,10 +41,10 @@ namespace DataOper
         public bool Update(object payment, object Beizhu, object CID)
         {
             string strSql = "UPDATE [J1_Payment] SET [Payment]=@Payment,[Beizhu]=@Beizhu WHERE [CID]=@CID";
-            SqlParameter pay = new SqlParameter("@Payment", SqlDbType.Decimal); pay.Value = IdHelper.EmptyToNull(payment);
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, pay, bz, cid) > 0)
+            SqlParameter paymentParameter = new SqlParameter("@Payment", SqlDbType.Decimal); paymentParameter.Value = IdHelper.EmptyToNull(payment);
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, paymentParameter, beizhuParameter, cidParameter) > 0)
             {
                 AdminLog.Push("项目信息 -编辑项目收款");
                 return true;
@@ -56,8 +56,8 @@ namespace DataOper
         public DataTable ProjectPayment(object PID)
         {
             string strSql = "Select [CID],[PID],[Payment],[IDate],[Beizhu] From [J1_Payment] where [PID]=@PID Order by [IDate],[CID]";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, pid);
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, pidParameter);
         }
 
         public bool DeleteIn(string ids)
@@ -81,18 +81,18 @@ namespace DataOper
         public bool Insert(object PID, object IDate, object Beizhu, SqlTransaction tran)
         {
             string strSql = "INSERT INTO [J1_ProjectService] ([PID],[IDate],[Beizhu]) VALUES (@PID,@IDate,@Beizhu)";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            SqlParameter date = new SqlParameter("@IDate", SqlDbType.DateTime); date.Value = IdHelper.DateOrNow(IDate);
-            SqlParameter bz = new SqlParameter("@Beizhu", SqlDbType.NVarChar); bz.Value = Beizhu;
-            return SqlHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, pid, date, bz) > 0;
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
+            return SqlHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, pidParameter, dateParameter, beizhuParameter) > 0;
         }
 
         //一条服务提醒及其项目名称
         public DataRow SelectProjectService(object CID)
         {
             string strSql = "Select PS.[CID],PS.[PID],P.[PName],PS.[IDate],PS.[Beizhu] From J1_ProjectService as PS inner join J1_Project as P on PS.PID = P.CID where PS.[CID]=@CID";
-            SqlParameter cid = new SqlParameter("@CID", SqlDbType.Int); cid.Value = CID;
-            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cid);
+            SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
+            DataTable dt = SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, cidParameter);
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
         }
     }
@@ -113,9 +113,9 @@ namespace DataOper
             {
                 int eid;
                 if (!int.TryParse(s.Trim(), out eid)) continue;
-                SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-                SqlParameter e = new SqlParameter("@EID", SqlDbType.Int); e.Value = eid;
-                SqlHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, pid, e);
+                SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+                SqlParameter eidParameter = new SqlParameter("@EID", SqlDbType.Int); eidParameter.Value = eid;
+                SqlHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, pidParameter, eidParameter);
             }
         }
 
@@ -123,8 +123,8 @@ namespace DataOper
         protected DataTable SelectEmp(object PID)
         {
             string strSql = "Select E.[EID],E.[Name] From [" + Table + "] as T inner join J1_Employee as E on T.EID = E.EID where T.[PID]=@PID Order by E.[Name]";
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, pid);
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            return SqlHelper.DataTable(SqlHelper.conn, CommandType.Text, strSql, pidParameter);
         }
 
         //用新的人员列表（"id,id"）替换项目原有人员
@@ -136,8 +136,8 @@ namespace DataOper
                 SqlTransaction tran = conn.BeginTransaction();
                 try
                 {
-                    SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-                    SqlHelper.ExecuteNonQuery(tran, CommandType.Text, "DELETE FROM [" + Table + "] WHERE [PID]=@PID", pid);
+                    SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+                    SqlHelper.ExecuteNonQuery(tran, CommandType.Text, "DELETE FROM [" + Table + "] WHERE [PID]=@PID", pidParameter);
                     Insert(eids.Split(','), PID, tran);
                     tran.Commit();
                 }
@@ -154,8 +154,8 @@ namespace DataOper
         //删除项目的全部人员
         protected bool DeleteEmp(object PID)
         {
-            SqlParameter pid = new SqlParameter("@PID", SqlDbType.Int); pid.Value = PID;
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, "DELETE FROM [" + Table + "] WHERE [PID]=@PID", pid) > 0)
+            SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, "DELETE FROM [" + Table + "] WHERE [PID]=@PID", pidParameter) > 0)
             {
                 AdminLog.Push("项目信息 -删除项目" + LogName);
                 return true;
