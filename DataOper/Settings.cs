@@ -314,7 +314,7 @@ namespace DataOper
         //空日期取当前时间
         public static object DateOrNow(object value)
         {
-            return value == null || value == DBNull.Value || Convert.ToString(value).Trim() == "" ? (object)DateTime.Now : value;
+            return value == null || value == DBNull.Value || Convert.ToString(value).Trim() == "" ? DateTime.Now : value;
         }
     }
 }
