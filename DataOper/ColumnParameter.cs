@@ -34,12 +34,12 @@ namespace DataOper
         {
             foreach (string part in (where ?? "").Split(';'))
             {
-                string[] f = part.Split(',');
+                string[] fields = part.Split(',');
                 SqlDbType type;
-                if (f.Length != 5 || !Enum.TryParse(Uri.UnescapeDataString(f[4]), out type)) continue;
-                string column = Uri.UnescapeDataString(f[0]), op = Uri.UnescapeDataString(f[1]), name = Uri.UnescapeDataString(f[2]);
+                if (fields.Length != 5 || !Enum.TryParse(Uri.UnescapeDataString(fields[4]), out type)) continue;
+                string column = Uri.UnescapeDataString(fields[0]), op = Uri.UnescapeDataString(fields[1]), name = Uri.UnescapeDataString(fields[2]);
                 if (!Regex.IsMatch(column + name, @"^[\w\.\[\]]+$") || Array.IndexOf(Ops, op.Trim().ToLower()) < 0) continue;
-                string value = Uri.UnescapeDataString(f[3]);
+                string value = Uri.UnescapeDataString(fields[3]);
                 Add(column, op, name, type == SqlDbType.Int ? (object)Convert.ToInt32(value) : value, type);
             }
         }
