@@ -379,7 +379,7 @@ namespace DataOper
         }
 
         //把以逗号分隔的编号整理为只含整数的列表
-        private static string ToIdList(object ids)
+        internal static string ToIdList(object ids)
         {
             List<string> list = new List<string>();
             foreach (string s in Convert.ToString(ids).Split(','))

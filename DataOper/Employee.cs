@@ -150,7 +150,7 @@ namespace DataOper
 
         public bool DeleteIn(string eids)
         {
-            string strSql = string.Format("DELETE FROM [J1_Employee] WHERE [EID] in({0})", IdHelper.ToIdList(eids));
+            string strSql = string.Format("DELETE FROM [J1_Employee] WHERE [EID] in({0})", Customer.ToIdList(eids));
             int i = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql);
             if (i > 0)
             {
@@ -165,7 +165,7 @@ namespace DataOper
         /// </summary>
         public bool isExistInner(string eids)
         {
-            string ids = IdHelper.ToIdList(eids);
+            string ids = Customer.ToIdList(eids);
             string strSql = string.Format("Select (Select Count(*) From J1_Project_Programmer where EID in({0}) and PID in (Select CID From J1_Project)) + (Select Count(*) From J1_ProjectSales where EID in({0}) and PID in (Select CID From J1_Project))", ids);
             return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql)) > 0;
         }

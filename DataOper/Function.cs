@@ -15,7 +15,7 @@ namespace DataOper
             string strSql = "INSERT INTO [J1_FunctionDemand] ([PID],[Content],[IDate],[Beizhu]) VALUES (@PID,@Content,@IDate,@Beizhu) SELECT SCOPE_IDENTITY() as ID;";
             SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
             SqlParameter contentParameter = new SqlParameter("@Content", SqlDbType.NVarChar); contentParameter.Value = Content;
-            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = ValueHelper.DateOrNow(IDate);
             SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
             return SqlHelper.ExecuteScalar(tran, CommandType.Text, strSql, pidParameter, contentParameter, dateParameter, beizhuParameter);
         }
@@ -89,7 +89,7 @@ namespace DataOper
             SqlParameter fidParameter = new SqlParameter("@FID", SqlDbType.Int); fidParameter.Value = FID;
             SqlParameter fileNameParameter = new SqlParameter("@FileName", SqlDbType.NVarChar); fileNameParameter.Value = FileName;
             SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
-            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = ValueHelper.DateOrNow(IDate);
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fidParameter, fileNameParameter, beizhuParameter, dateParameter) > 0)
             {
                 AdminLog.Push("项目开发 -上传代码");
@@ -123,7 +123,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_FunctionCode] WHERE [CID] in({0})";
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids))) > 0)
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, Customer.ToIdList(ids))) > 0)
             {
                 AdminLog.Push("项目信息 -删除代码文件");
                 return true;
@@ -142,7 +142,7 @@ namespace DataOper
         {
             string strSql = "INSERT INTO [J1_FunctionProgress] ([FID],[IDate],[Progress]) VALUES (@FID,@IDate,@Progress)";
             SqlParameter fidParameter = new SqlParameter("@FID", SqlDbType.Int); fidParameter.Value = FID;
-            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = ValueHelper.DateOrNow(IDate);
             SqlParameter progressParameter = new SqlParameter("@Progress", SqlDbType.Int); progressParameter.Value = Progress;
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, fidParameter, dateParameter, progressParameter) == 0)
             {

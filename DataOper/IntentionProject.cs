@@ -40,13 +40,13 @@ namespace DataOper
         private static SqlParameter[] Parameters(object PName, object ICustID, object PClass, object budgetAmount, object LinkMan, object LinkPost, object Others, object SalesLeads, object Beizhu)
         {
             SqlParameter PNameParameter = new SqlParameter("@PName", SqlDbType.NVarChar); PNameParameter.Value = PName;
-            SqlParameter ICustIDParameter = new SqlParameter("@ICustID", SqlDbType.Int); ICustIDParameter.Value = IdHelper.EmptyToNull(ICustID);
-            SqlParameter PClassParameter = new SqlParameter("@PClass", SqlDbType.Int); PClassParameter.Value = IdHelper.EmptyToNull(PClass);
-            SqlParameter budgetAmountParameter = new SqlParameter("@budgetAmount", SqlDbType.Decimal); budgetAmountParameter.Value = IdHelper.EmptyToNull(budgetAmount);
+            SqlParameter ICustIDParameter = new SqlParameter("@ICustID", SqlDbType.Int); ICustIDParameter.Value = ValueHelper.EmptyToNull(ICustID);
+            SqlParameter PClassParameter = new SqlParameter("@PClass", SqlDbType.Int); PClassParameter.Value = ValueHelper.EmptyToNull(PClass);
+            SqlParameter budgetAmountParameter = new SqlParameter("@budgetAmount", SqlDbType.Decimal); budgetAmountParameter.Value = ValueHelper.EmptyToNull(budgetAmount);
             SqlParameter LinkManParameter = new SqlParameter("@LinkMan", SqlDbType.NVarChar); LinkManParameter.Value = LinkMan;
             SqlParameter LinkPostParameter = new SqlParameter("@LinkPost", SqlDbType.NVarChar); LinkPostParameter.Value = LinkPost;
             SqlParameter OthersParameter = new SqlParameter("@Others", SqlDbType.NVarChar); OthersParameter.Value = Others;
-            SqlParameter SalesLeadsParameter = new SqlParameter("@SalesLeads", SqlDbType.Int); SalesLeadsParameter.Value = IdHelper.EmptyToNull(SalesLeads);
+            SqlParameter SalesLeadsParameter = new SqlParameter("@SalesLeads", SqlDbType.Int); SalesLeadsParameter.Value = ValueHelper.EmptyToNull(SalesLeads);
             SqlParameter BeizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); BeizhuParameter.Value = Beizhu;
             return new SqlParameter[] { PNameParameter, ICustIDParameter, PClassParameter, budgetAmountParameter, LinkManParameter, LinkPostParameter, OthersParameter, SalesLeadsParameter, BeizhuParameter };
         }
@@ -96,7 +96,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_IntentionProject] WHERE [CID] in({0})";
-            int i = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids)));
+            int i = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, Customer.ToIdList(ids)));
             if (i > 0)
             {
                 AdminLog.Push("意向项目 -删除意向项目");
@@ -108,7 +108,7 @@ namespace DataOper
         //是否存在回访记录或跟单记录
         public bool isExistInner(string ids)
         {
-            string idList = IdHelper.ToIdList(ids);
+            string idList = Customer.ToIdList(ids);
             string strSql = string.Format("Select (Select Count(*) From J1_IntentionProjectHF where PID in({0})) + (Select Count(*) From J1_OrderSupervisor where PID in({0}))", idList);
             return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql)) > 0;
         }
@@ -134,7 +134,7 @@ namespace DataOper
                 SqlParameter eidParameter = new SqlParameter("@EID", SqlDbType.Int); eidParameter.Value = user;
                 list.Add(eidParameter);
             }
-            string ids = IdHelper.CleanIdList(NotAlert);
+            string ids = Project.ToIdList(NotAlert);
             if (ids.Length > 0)
             {
                 strSql += string.Format(" AND HF.[CID] NOT IN({0})", ids);
@@ -152,7 +152,7 @@ namespace DataOper
         {
             string strSql = "INSERT INTO [J1_IntentionProjectHF] ([PID],[IDate],[Beizhu]) VALUES (@PID,@IDate,@Beizhu)";
             SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
-            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = ValueHelper.DateOrNow(IDate);
             SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, pidParameter, dateParameter, beizhuParameter) > 0)
             {
@@ -165,7 +165,7 @@ namespace DataOper
         public bool Update(object IDate, object Beizhu, object CID)
         {
             string strSql = "UPDATE [J1_IntentionProjectHF] SET [IDate]=@IDate,[Beizhu]=@Beizhu WHERE [CID]=@CID";
-            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = ValueHelper.DateOrNow(IDate);
             SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
             SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, dateParameter, beizhuParameter, cidParameter) > 0)
@@ -196,7 +196,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_IntentionProjectHF] WHERE [CID] in({0})";
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids))) > 0)
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, Customer.ToIdList(ids))) > 0)
             {
                 AdminLog.Push("意向项目 -删除回访记录");
                 return true;
@@ -267,7 +267,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_OrderSupervisor] WHERE [CID] in({0})";
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids))) > 0)
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, Customer.ToIdList(ids))) > 0)
             {
                 AdminLog.Push("意向项目 -删除跟单信息");
                 return true;

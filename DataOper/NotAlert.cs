@@ -20,7 +20,7 @@ namespace DataOper
         /// </summary>
         public bool Insert(int type, string user, string ids, object endDate)
         {
-            string list = IdHelper.CleanIdList(ids);
+            string list = Project.ToIdList(ids);
             if (list.Length == 0)
             {
                 return false;
@@ -57,7 +57,7 @@ namespace DataOper
             List<string> list = new List<string>();
             foreach (DataRow row in dt.Rows)
             {
-                string ids = IdHelper.CleanIdList(row[0]);
+                string ids = Project.ToIdList(Convert.ToString(row[0]));
                 if (ids.Length > 0)
                 {
                     list.Add(ids);

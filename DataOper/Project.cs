@@ -638,7 +638,7 @@ namespace DataOper
         /// </summary>
         /// <param name="ids">ID列表</param>
         /// <returns>整理后的ID列表</returns>
-        private static string ToIdList(string ids)
+        internal static string ToIdList(string ids)
         {
             // A null or empty input returns an empty string. Callers test Length to decide whether
             // to add an IN clause.

@@ -15,8 +15,8 @@ namespace DataOper
         private static SqlParameter[] Parameters(object PID, object payment, object IDate, object Beizhu)
         {
             SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
-            SqlParameter paymentParameter = new SqlParameter("@Payment", SqlDbType.Decimal); paymentParameter.Value = IdHelper.EmptyToNull(payment);
-            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter paymentParameter = new SqlParameter("@Payment", SqlDbType.Decimal); paymentParameter.Value = ValueHelper.EmptyToNull(payment);
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = ValueHelper.DateOrNow(IDate);
             SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
             return new SqlParameter[] { pidParameter, paymentParameter, dateParameter, beizhuParameter };
         }
@@ -41,7 +41,7 @@ namespace DataOper
         public bool Update(object payment, object Beizhu, object CID)
         {
             string strSql = "UPDATE [J1_Payment] SET [Payment]=@Payment,[Beizhu]=@Beizhu WHERE [CID]=@CID";
-            SqlParameter paymentParameter = new SqlParameter("@Payment", SqlDbType.Decimal); paymentParameter.Value = IdHelper.EmptyToNull(payment);
+            SqlParameter paymentParameter = new SqlParameter("@Payment", SqlDbType.Decimal); paymentParameter.Value = ValueHelper.EmptyToNull(payment);
             SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
             SqlParameter cidParameter = new SqlParameter("@CID", SqlDbType.Int); cidParameter.Value = CID;
             if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql, paymentParameter, beizhuParameter, cidParameter) > 0)
@@ -63,7 +63,7 @@ namespace DataOper
         public bool DeleteIn(string ids)
         {
             string strSql = "DELETE FROM [J1_Payment] WHERE [CID] in({0})";
-            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, IdHelper.ToIdList(ids))) > 0)
+            if (SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, string.Format(strSql, Customer.ToIdList(ids))) > 0)
             {
                 AdminLog.Push("项目信息 -删除项目收款");
                 return true;
@@ -82,7 +82,7 @@ namespace DataOper
         {
             string strSql = "INSERT INTO [J1_ProjectService] ([PID],[IDate],[Beizhu]) VALUES (@PID,@IDate,@Beizhu)";
             SqlParameter pidParameter = new SqlParameter("@PID", SqlDbType.Int); pidParameter.Value = PID;
-            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = IdHelper.DateOrNow(IDate);
+            SqlParameter dateParameter = new SqlParameter("@IDate", SqlDbType.DateTime); dateParameter.Value = ValueHelper.DateOrNow(IDate);
             SqlParameter beizhuParameter = new SqlParameter("@Beizhu", SqlDbType.NVarChar); beizhuParameter.Value = Beizhu;
             return SqlHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, pidParameter, dateParameter, beizhuParameter) > 0;
         }

@@ -99,7 +99,7 @@ namespace DataOper
 
         public bool DeleteIn(string ids)
         {
-            string strSql = string.Format("DELETE FROM [J1_Role] WHERE [CID] in({0})", IdHelper.ToIdList(ids));
+            string strSql = string.Format("DELETE FROM [J1_Role] WHERE [CID] in({0})", Customer.ToIdList(ids));
             int i = SqlHelper.ExecuteNonQuery(SqlHelper.conn, CommandType.Text, strSql);
             if (i > 0)
             {
@@ -114,7 +114,7 @@ namespace DataOper
         /// </summary>
         public bool isInnerExist(string ids)
         {
-            string strSql = string.Format("Select Count(*) From [J1_Employee] where [Ps] in({0})", IdHelper.ToIdList(ids));
+            string strSql = string.Format("Select Count(*) From [J1_Employee] where [Ps] in({0})", Customer.ToIdList(ids));
             return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql)) > 0;
         }
     }

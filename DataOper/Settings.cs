@@ -54,7 +54,7 @@ namespace DataOper
         /// </summary>
         public bool DeleteIn(string ids)
         {
-            string strSql = string.Format("DELETE FROM [{0}] WHERE [CID] in({1})", table, IdHelper.ToIdList(ids));
+            string strSql = string.Format("DELETE FROM [{0}] WHERE [CID] in({1})", table, Customer.ToIdList(ids));
             return Execute(strSql, "删除" + title);
         }
 
@@ -68,7 +68,7 @@ namespace DataOper
                 //没有表引用该设置
                 return false;
             }
-            string strSql = string.Format(innerSql, IdHelper.ToIdList(ids));
+            string strSql = string.Format(innerSql, Customer.ToIdList(ids));
             return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.conn, CommandType.Text, strSql)) > 0;
         }
 
@@ -279,32 +279,10 @@ namespace DataOper
     }
 
     /// <summary>
-    /// ID列表整理
+    /// 参数值整理：空值的存储形式
     /// </summary>
-    internal static class IdHelper
+    internal static class ValueHelper
     {
-        //把以逗号分隔的编号整理为只含整数的列表；没有整数时返回 "NULL"，"in(NULL)" 不匹配任何行
-        internal static string ToIdList(object ids)
-        {
-            string list = CleanIdList(ids);
-            return list.Length > 0 ? list : "NULL";
-        }
-
-        //把以逗号分隔的编号整理为只含整数的列表；没有整数时返回空串
-        internal static string CleanIdList(object ids)
-        {
-            List<string> list = new List<string>();
-            foreach (string s in Convert.ToString(ids).Split(','))
-            {
-                int id;
-                if (int.TryParse(s.Trim().Trim('\''), out id))
-                {
-                    list.Add(id.ToString());
-                }
-            }
-            return string.Join(",", list);
-        }
-
         //空字符串作为 NULL 存储（数值、编号列）
         public static object EmptyToNull(object value)
         {
